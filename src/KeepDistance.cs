@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class KeepDistance : MonoBehaviour
+{
+    public Transform target;
+    public float distance = 5.0f;
+
+    /// <summary>
+    /// Runs after Update, so it sees the target's final position for this frame.
+    /// </summary>
+    public void LateUpdate()
+    {
+        Vector3 v = target.position - transform.position;
+        v.Normalize();
+        v *= distance;
+        transform.position = target.position - v;
+    }
+}

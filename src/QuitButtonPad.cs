@@ -1,0 +1,7 @@
+using UnityEngine;
+
+
+[RequireComponent (typeof (GUITexture))]
+public class QuitButtonPad : QuitButton {
+	
+}

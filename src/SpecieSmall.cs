@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class SpecieSmall : Specie {
+
+	private HerdMember hm;
+	
+	override protected void Start()
+	{
+		hm = GetComponent<HerdMember>();
+		base.Start();
+	}
+	
+	public override void Kill()
+	{
+		Kill(true);
+	}
+	
+	public override void Kill(bool b)
+	{
+		// herd ai specie bahaviour
+		if(hm)
+		{
+			hm.Kill();
+		}
+		
+		// original behaviour
+		base.Kill(b);
+	}
+}
