@@ -1,0 +1,4 @@
+using UnityEngine;
+
+// Colour of the small elements SpawnManager hands out.
+public enum SpecieColor { Red, Green, Blue }
