@@ -95,7 +95,11 @@ public class GamePlayer
 					foreach (var go in Engine.Objects.Where(o => o.activeInHierarchy && o.name.Contains(rest)))
 						Console.WriteLine(Path(go.transform));
 					break;
-				case "show": Show(a[1], a.Length > 2 ? a[2] : null); break;
+				case "show":
+					int sp = rest.LastIndexOf(' ');
+					if (sp > 0 && Engine.Objects.All(o => o.name != rest)) Show(rest.Substring(0, sp), rest.Substring(sp + 1));
+					else Show(rest, null);
+					break;
 				case "quit": Engine.Quit(); Quitted = true; Console.WriteLine("quit"); return false;
 				default: Console.WriteLine("unknown command: " + a[0] + " (help lists them)"); break;
 			}
@@ -187,8 +191,9 @@ public class GamePlayer
 			var flags = BindingFlags.Public | BindingFlags.Instance;
 			if (type.Namespace == "UnityEngine")
 			{
-				foreach (var p in type.GetProperties(flags | BindingFlags.DeclaredOnly))
-					if (p.GetIndexParameters().Length == 0 && Simple(p.PropertyType)) parts.Add(p.Name + "=" + Fmt(p.GetValue(c)));
+				foreach (var p in type.GetProperties(flags))
+					if (p.DeclaringType != typeof(Component) && p.DeclaringType != typeof(UnityEngine.Object) && p.GetIndexParameters().Length == 0 && Simple(p.PropertyType))
+						parts.Add(p.Name + "=" + Fmt(p.GetValue(c)));
 			}
 			else
 			{

@@ -5,15 +5,35 @@ using UnityEngine;
 // kept to those the scripts look up or a job needs. Textures, materials and sounds are blank.
 public static partial class Scenes
 {
+	// The scene names of the sixteen levels, build indices 6 to 21 (HexagonButton.level and the
+	// dictionary keys of the map). 6 is the tutorial, 16 the cylinder level of the giant boss, 17 the squidworm's.
+	public static readonly string[] LevelNames = {
+		"Tutorial", "Shallows", "Reef", "Kelp", "Drift", "Caves", "Trench", "Vents",
+		"Abyss", "Ridge", "Cylinder", "Lair", "Nebula", "Glow", "Dark", "Void" };
+
 	public static void Register()
 	{
 		Engine.ClearScenes();
 		Engine.RegisterScene(0, "LOADER", Loader);
+		RegisterSlotMenu();
+		RegisterMainMenu();
+		RegisterLevels();
+		RegisterTutorial();
+		RegisterBossLevels();
 	}
 
-	// Objects that live through the whole game and are found from everywhere.
+	// Each scene file implements its own.
+	static partial void RegisterSlotMenu();
+	static partial void RegisterMainMenu();
+	static partial void RegisterLevels();
+	static partial void RegisterTutorial();
+	static partial void RegisterBossLevels();
+
+	// Objects that live through the whole game and are found from everywhere. PlatformChooser comes first, so that
+	// its Start sets the platform before the Start of anything made after it.
 	static void Loader()
 	{
+		Obj("PlatformChooser").AddComponent<PlatformChooser>();
 		var clean = Obj("CleanCamera");
 		clean.AddComponent<Camera>();
 		clean.AddComponent<DontDestroyCamera>();
@@ -21,11 +41,11 @@ public static partial class Scenes
 		Obj("Saver").AddComponent<Saver>();
 		Obj("Dict").AddComponent<Dict>();
 		Obj("LevelToLoadContainer").AddComponent<LevelToLoadContainer>().level = "SlotsMenu";
-		Obj("PlatformChooser").AddComponent<PlatformChooser>();
 		Obj("AchievementsForGC").AddComponent<AchievementsForGC>();
 		Obj("GetNameFromGC").AddComponent<GetNameFromGC>();
 		Obj("GUIAudioSource").AddComponent<AudioSource>();
 		Gui("WhiteFade", null, 0.5f, 0.5f, 4096, 4096).AddComponent<MADwhiteFade>();
+		Text("LoadingText", null, 0, 0, "Loading").AddComponent<PosTextInMiddle>();
 	}
 
 	public static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)

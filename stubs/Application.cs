@@ -9,6 +9,7 @@ namespace UnityEngine
 		public static int loadedLevel { get; internal set; } = -1;
 		public static string loadedLevelName { get; internal set; } = "";
 		public static bool isEditor => false;
+		public static bool isLoadingLevel { get; internal set; }
 		public static string persistentDataPath => Engine.PersistentDataPath;
 		// Done by Engine.Frame at the end of the frame.
 		public static void LoadLevel(string name) => Engine.pendingLoad = name;

@@ -52,7 +52,9 @@ namespace UnityEngine
 		static void Load(int index, string name, Action build)
 		{
 			if (build == null) { Debug.LogWarning("Scene " + index + " (" + name + ") is not built yet"); return; }
+			Application.isLoadingLevel = true;
 			foreach (var g in objects.ToArray()) if (g.transform.par == null && !g.keep) DestroyNow(g);
+			Application.isLoadingLevel = false;
 			var survivors = objects.ToArray();
 			Application.loadedLevel = index;
 			Application.loadedLevelName = name;

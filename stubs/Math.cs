@@ -103,7 +103,7 @@ namespace UnityEngine
 		static float Deg360(double rad) { float d = (float)(rad * 180 / Math.PI % 360); if (d <= 0) d += 360; return d >= 359.9999f ? 0 : d; }
 
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
-		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+		static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
 		{
@@ -173,7 +173,6 @@ namespace UnityEngine
 		public Vector3 origin { get => o; set => o = value; }
 		public Vector3 direction { get => d; set => d = value.normalized; }
 		public Vector3 GetPoint(float distance) => o + d * distance;
-		public override string ToString() => "Origin: " + o + ", Dir: " + d;
 	}
 
 	public struct Mathf

@@ -49,6 +49,7 @@ namespace UnityEngine
 		protected internal override void OnCloned() { if (own) mat = new Material(mat); }
 	}
 
+	public static class RenderSettings { public static bool fog { get; set; } }
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
 	public class TrailRenderer : Renderer { public float time { get; set; } = 5; }
@@ -89,7 +90,6 @@ namespace UnityEngine
 			if (playing == null) Play(animation); else next = animation;
 			return this[animation];
 		}
-		public bool isPlaying(string name) => states.TryGetValue(name, out var s) && s.playing;
 		protected internal override void OnCloned() => states = states.ToDictionary(p => p.Key, p => p.Value.Copy());
 	}
 
