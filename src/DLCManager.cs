@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// Bought expansions; with no store nothing is bought, so the flag stays false.
+// Bought expansions, as the platform's store says.
 public class DLCManager {
 	public static DLCManager instance = new DLCManager();
-	public bool dlcSparkleExpansion;
+	public bool dlcSparkleExpansion { get { return Billing.Owns("expansion"); } }
 }

@@ -1,9 +1,9 @@
 using UnityEngine;
 
-/// <summary>
-/// Store action left empty; clicking does nothing.
-/// </summary>
 public class HideStore : StoreButton {
+	public GameObject panel;
 	public override void onClick(){
+		panel.SetActive(false);
+		Store.instance.shown = false;
 	}
 }

@@ -116,11 +116,12 @@ public class NameTextSlotMenu : MonoBehaviour
 			else
 			{
 				// A non-first-time player gets "Welcome back"; otherwise the name is stored as a
-				// PlayerPrefs key and a first welcome is shown.
-				if (Saver.Instance.GetFirstTime())
+				// PlayerPrefs key, a first welcome is shown and the player stops being new.
+				if (!Saver.Instance.GetFirstTime())
 					nextName = Dict.GetFromDictionary("Welcome back")+" "+text+".";
 				else {					
 					PlayerPrefs.SetInt(text, 1);					
+					Saver.Instance.SetFirstTime(false);
 					nextName = Dict.GetFromDictionary("Welcome in The Sparkle Void")+" "+text+".";
 				}
 			}					

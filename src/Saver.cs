@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Keeps options and per-player save slots, persists them as a line-based text file under the
 /// persistent data path, and fits camera viewports to wide screens on each level load. One instance
-/// survives scene loads; later duplicates destroy themselves in Start.
+/// survives scene loads; later duplicates destroy themselves in Awake.
 /// </summary>
 public class Saver : MonoBehaviour {
 	public static bool unlockAllLevels = false;
@@ -242,6 +242,8 @@ public class Saver : MonoBehaviour {
 	/// </summary>
 	private void Awake()
 	{
+		// A Saver carried over from an earlier scene keeps Instance; a later copy (scene 0 loaded again) goes at once.
+		if (Instance) { DestroyImmediate(gameObject); return; }
 		Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
 
 		OnLevelWasLoaded(0);
@@ -285,9 +287,7 @@ public class Saver : MonoBehaviour {
 
 	private void Start ()
 	{
-		// A Saver carried over from an earlier scene already owns Instance, but this newer copy's
-		// Awake set Instance to itself first. Only copies that do not hold Instance are destroyed
-		// here.
+		// Awake already removed any later copy.
 		if(Instance != null && Instance != this)
 		{
 			if(showDebug)

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 public class ShowStore : StoreButton {
-	/// <summary>
-	/// Store action left empty; clicking does nothing.
-	/// </summary>
+	public GameObject panel;
 	public override void onClick(){
+		panel.SetActive(true);
+		Store.instance.shown = true;
 	}
 }

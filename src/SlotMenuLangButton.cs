@@ -48,5 +48,7 @@ public class SlotMenuLangButton : CheckBoxButton {
 		
 		Saver.SetLang(lang);
 		Dict.RefreshDict();
+		// Texts read the dictionary as they start, so the scene is loaded again to show the new language.
+		Application.LoadLevel(Application.loadedLevel);
 	}
 }

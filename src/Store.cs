@@ -9,6 +9,7 @@ public class Store:MonoBehaviour
 	public static Store instance { get { return _instance;}}
 	
 	public bool shown;
+	public StorePosition[] positions;
 
 	void  Awake()
 	{

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Base for store buttons; every shown subclass leaves onClick empty.
+/// Base for store buttons; GUIScriptSlots calls onClick when its collider is tapped.
 /// </summary>
 public class StoreButton : MonoBehaviour {
 	public virtual void onClick(){

@@ -74,4 +74,11 @@ public class StorePosition:MonoBehaviour
 		selected = !selected;
 		DotFull.SetActiveRecursively(selected);
 	}
+
+	// A bought row shows the unlocked label instead of its price.
+	public void Unlock()
+	{
+		Show(id, ProductName.text, Description.text, floatPrice, Price.text, true);
+		Price.GetComponent<Renderer>().enabled = false;
+	}
 }
