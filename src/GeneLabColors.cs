@@ -26,27 +26,6 @@ public class GeneLabColors : MonoBehaviour
 		var l = text.Length>100? 100 : text.Length;
 		for(var i =0;i<l;i++) 
 		{
-			// Sets the big ball at the start of letters 5, 10 and on, from the counts of the four
-			// letters before it; the fifth letter of each group is never counted, and the last
-			// group is never shown.
-			if((i+1)%5 == 0)
-			{
-				if(r>b && r>g)
-					bg.SetBigBallColor((i+1)/5, red);
-				
-				else if(g>b && g>r)
-					bg.SetBigBallColor((i+1)/5, green);
-				
-				else if(b>r && b>g)
-					
-					bg.SetBigBallColor((i+1)/5, blue);
-				
-				else 
-					bg.SetBigBallColor((i+1)/5, blue);
-				
-				r=0;b=0;g=0;
-			}
-			
 			switch(text[i])
 			{
 			case 'r':
@@ -64,6 +43,24 @@ public class GeneLabColors : MonoBehaviour
 			default:
 				renderers[i].material.SetColor("_Color",Color.yellow );
 				break;
+			}
+			// After the fifth letter of each group its big ball takes the group's majority colour.
+			if((i+1)%5 == 0)
+			{
+				if(r>b && r>g)
+					bg.SetBigBallColor((i+1)/5, red);
+				
+				else if(g>b && g>r)
+					bg.SetBigBallColor((i+1)/5, green);
+				
+				else if(b>r && b>g)
+					
+					bg.SetBigBallColor((i+1)/5, blue);
+				
+				else 
+					bg.SetBigBallColor((i+1)/5, blue);
+				
+				r=0;b=0;g=0;
 			}
 		}
 	}
