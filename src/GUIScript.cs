@@ -18,6 +18,7 @@ public class GUIScript : MonoBehaviour {
 	private float lastTouchBeginTime;
 	private Vector2 tapPosition;
 	private float pinchDistance;
+	private HUDObject hovered;
 
 	void Awake() {
 		instance = this;
@@ -64,6 +65,7 @@ public class GUIScript : MonoBehaviour {
 			if (fingerTrackers[i].downPressed == null)
 				tapScreenEvents.Add(new TapScreenEvent(fingerTrackers[i]));
 		}
+		Hover(isPaused ? pauseLayer : Layer1);
 		if (isPaused)
 			return;
 		if (LevelInformation.instance.mainMenu)
@@ -215,6 +217,23 @@ public class GUIScript : MonoBehaviour {
 			if (!fingerTrackers[n].isTrackingInThisFrame)
 				fingerTrackers[n].phase = FingerTrackerPhase.Ended;
 		}
+	}
+
+	// The mouse over a button that uses hover: onEnter as it comes on, OnLeave as it goes off.
+	private void Hover(HUDObject[] layer) {
+		Vector2 m = Input.mousePosition;
+		HUDObject over = null;
+		if (layer != null)
+			foreach (HUDObject h in layer)
+				if (h && h.useHover && h.gameObject.active && h.GetComponent<GUITexture>().HitTest(m + Saver.guiTransform))
+					over = h;
+		if (over == hovered)
+			return;
+		if (hovered)
+			hovered.OnLeave(m);
+		if (over)
+			over.onEnter(m);
+		hovered = over;
 	}
 
 	private void actionOnLayer(HUDObject[] layer, ref FingerTracker ft) {

@@ -32,7 +32,9 @@ public class PauseButton : CheckBoxButton {
 	public override void Update () {
 	
 		base.Update();
-		
+		// Continue unpauses without this checkbox: it follows, so the next press pauses again.
+		if(!guiScript.isPaused)
+			state = false;
 		
 		if(!IsLevelMenu)
 		{
