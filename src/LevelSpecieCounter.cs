@@ -35,6 +35,7 @@ public class LevelSpecieCounter : MonoBehaviour {
 		Time.timeScale = 0f;
 		GUIScript.instance.isPaused = true;
 		LevelClearedMenuInstance.instance.SetActiveRecursively(true);
+		LevelClearedMenuInstance.instance.GetComponent<LevelClearedMenuInstance>().setText(Dict.GetFromDictionary("LevelCleared"));
 		if (!CompetitiveAICharacter.instance)
 			return;
 		CompetitiveScoreCounter.done = true;
