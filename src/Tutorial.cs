@@ -78,8 +78,7 @@ public class Tutorial : MonoBehaviour {
 			timeCounter+=Time.deltaTime;
 			if (timeCounter>3) {
 				timeCounter = 0;
-				// Phase 2 only pauses the game; leaving it relies on nextStage being called from
-				// elsewhere.
+				// Phase 2 pauses the game for TutorialNew's choice of controls; its Accept calls nextStage.
 				GUIScript.instance.isPaused = true;
 			}
 		} else if(tutorialPhase == 3) {
