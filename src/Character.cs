@@ -83,6 +83,7 @@ public class Character : PhysicsObjectWithChain {
 			levelHasJustBeenLoaded = true;
 		}
 		level = 0;
+		justABossLevelIterator = 0;
 		_isChangingLevel = false;
 		// Edge radius is 70 in scenes 7, 9 and 18 and 140 elsewhere, but a LevelInformation radius
 		// overrides both.

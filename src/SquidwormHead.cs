@@ -12,8 +12,8 @@ public class SquidwormHead : MonoBehaviour {
 	void OnDestroy()
 	{
 		// Only with a BossDefeaterMenu in the scene does losing the head count as beating the
-		// boss.
-		if(bossDefeaterMenu)
+		// boss; a head that goes with the scene as it unloads does not.
+		if(bossDefeaterMenu && !Application.isLoadingLevel)
 		{
 			AchievementsForGC.instance.reportLocalAchive (AchievementID.Squidworm);
 			bossDefeaterMenu.DefeatBoss(2.0f);
