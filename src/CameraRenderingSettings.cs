@@ -1,15 +1,14 @@
 using UnityEngine;
 
-// Rendering switches of its camera; the stand-in has no RenderSettings, so the fog switch is kept here.
+// Rendering switches of the camera it sits on: the scene's fog, as ObjectHolder asks for the platform.
 public class CameraRenderingSettings : MonoBehaviour {
 	public static CameraRenderingSettings instance;
-	public bool fog = true;
 
 	void Awake() {
 		instance = this;
 	}
 
 	public void SetFog(bool enable) {
-		fog = enable;
+		RenderSettings.fog = enable;
 	}
 }

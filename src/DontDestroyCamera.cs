@@ -59,6 +59,7 @@ public class DontDestroyCamera : MonoBehaviour
         oldScreenHeight = screenHeight;
 
         screenX = 0;
+        Saver.guiTransform.x = Saver.guiTransform3.x = 0;
         aspect = (float)Screen.width / Screen.height;
         // Wider than 16:9 is pillarboxed: e.g. 2400x1080 gives width floor(1080*16/9)=1920 and
         // screenX (2400-1920)/2=240.

@@ -2,8 +2,15 @@ using UnityEngine;
 
 // GamePadButtonsList, second part: where a focusable item stands on the screen, in pixels.
 public partial class GamePadButtonsList {
-	// Centre and size of the GUITexture's screen rectangle; an item with no texture is a world object of a fixed size.
+	// Centre and size of the GUITexture's screen rectangle or of a text field's GUI rectangle (y from the top);
+	// any other item is a world object of a fixed size.
 	void ButtonScreenPos(MonoBehaviour button, GUITexture texture, out Vector2 position, out Vector2 size) {
+		if (button is TextField) {
+			Rect field = ((TextField)button).rect;
+			size = new Vector2(field.width, field.height);
+			position = new Vector2(field.x + field.width / 2f, Screen.height - field.y - field.height / 2f);
+			return;
+		}
 		if (texture == null) {
 			position = Camera.main.WorldToScreenPoint(button.transform.position);
 			size = new Vector2(64f, 64f);
