@@ -129,6 +129,12 @@ public class CollisionFunction {
         {
             CompetitiveAIHead competitiveAiHead = CompetitiveAIHead.instance;
 
+            // As the player is, the rival is bitten by a hostile one above its level.
+            if (me.specie.minLevel != 0 && (me.specie.minLevel < 0 || me.specie.minLevel > competitiveAiHead.subLevel))
+            {
+                competitiveAiHead.eatMeFX();
+                return;
+            }
             if (!competitiveAiHead.CanIEat())
             {
                 return;

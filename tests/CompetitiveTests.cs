@@ -56,6 +56,21 @@ public class CompetitiveTests
 	}
 
 	[Fact]
+	public void RivalIsBittenByAHostileOneAboveItsLevel()
+	{
+		using (var h = New())
+		{
+			Enter(h);
+			var hostile = GamePlayer.Find("Hostile");
+			int ai = CompetitiveScoreCounter.aiScore;
+			hostile.transform.position = CompetitiveAIHead.instance.transform.position;
+			h.Run("wait 0.5");
+			Assert.True(hostile);
+			Assert.Equal(ai, CompetitiveScoreCounter.aiScore);
+		}
+	}
+
+	[Fact]
 	public void RaceEndsWithTheResultMenuAndContinueResumesWithoutTheRival()
 	{
 		using (var h = New())
