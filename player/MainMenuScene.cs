@@ -59,8 +59,10 @@ public static partial class Scenes
 			Button<BackToSlot>("BackToSlot", 0.06f, 0.92f), Button<GeneLabButton>("GeneLabButton", 0.2f, 0.06f),
 			Button<HelpButton>("HelpButton", 0.32f, 0.06f), Button<AchivmentButton>("AchivmentButton", 0.44f, 0.06f),
 			Button<Leaderboard>("Leaderboard", 0.56f, 0.06f), Button<OpenUrlButton>("OpenUrlButton", 0.68f, 0.06f),
-			Button<BookButton>("BookButton", 0.8f, 0.06f) };
+			Button<BookButton>("BookButton", 0.8f, 0.06f), Button<CompetitiveAction>("CompetitiveAction", 0.92f, 0.06f) };
 		((BookButton)buttons[6]).BookGui = book;
+		// The rival's crown: the mode of the chosen slot, read here before any level.
+		((CompetitiveAction)buttons[7]).gameObjectToActivate = Gui("Crown", buttons[7].gameObject, 0.92f, 0.12f, 48, 24);
 		Obj("GUI").AddComponent<GUIScript>().Layer1 = buttons;
 		var pad = Obj("GamePadButtonsList").AddComponent<GamePadButtonsList>();
 		pad.buttons = System.Array.ConvertAll(buttons, b => (MonoBehaviour)b);
