@@ -17,7 +17,7 @@ namespace UnityEngine
 		static readonly List<(int index, string name, Action build)> scenes = new List<(int, string, Action)>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static object pendingLoad;
-		static bool loading;
+		static bool loading, loadedOnce;
 		static float fixedTime;
 		static string dataPath;
 
@@ -63,7 +63,9 @@ namespace UnityEngine
 			try { build(); }
 			finally { loading = false; }
 			foreach (var g in objects.ToArray()) foreach (var b in g.comps.OfType<MonoBehaviour>().ToArray()) Activate(b);
-			foreach (var g in survivors) if (!g.destroyed && g.activeInHierarchy) g.SendMessage("OnLevelWasLoaded", index);
+			// As in Unity, every active object hears of a load, those of the new scene too; the first scene at start is not a load.
+			if (loadedOnce) foreach (var g in objects.ToArray()) if (!g.destroyed && g.activeInHierarchy) g.SendMessage("OnLevelWasLoaded", index);
+			loadedOnce = true;
 		}
 
 		public static void Frame(float dt)
@@ -113,7 +115,7 @@ namespace UnityEngine
 			coroutines.Clear();
 			destroyQueue.Clear();
 			pendingLoad = null;
-			loading = false;
+			loading = loadedOnce = false;
 			fixedTime = 0;
 			FrameCount = 0;
 			Physics.Reset();
