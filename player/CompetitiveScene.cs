@@ -1,7 +1,7 @@
 using System.Linq;
 using UnityEngine;
 
-// The rival of competitive mode: its prefab (Character's competitiveAIPrefab) and, in the levels, AI_SPAWNER, the ask popup and the mode checkbox.
+// The rival of competitive mode: its prefab (Character's competitiveAIPrefab), AI_SPAWNER and the mode checkbox in the levels, the ask popup in the slot menu.
 public static partial class Scenes
 {
 	static GameObject competitiveAI;
@@ -64,14 +64,24 @@ public static partial class Scenes
 		return competitiveAI = root;
 	}
 
-	// A level's share: where the rival starts, the crown checkbox of the mode (HUD) and the popup that asks once the help popup is off.
+	// A level's share: where the rival starts and the crown checkbox of the mode (HUD).
 	static void AddCompetitive(GUIScript gui)
 	{
 		Obj("AI_SPAWNER", null, 10, -4);
-		var mode = Gui("CompetitiveAction", null, 0.06f, 0.93f).AddComponent<CompetitiveAction>();
-		mode.gameObjectToActivate = Gui("Crown", mode.gameObject, 0.06f, 0.98f, 48, 24);
-		Label("RivalText", null, 0.1f, 0.93f, "Rival");
+		gui.Layer1 = new HUDObject[] { ModeCheckbox(0.06f, 0.93f) }.Concat(gui.Layer1).ToArray();
+	}
 
+	static CompetitiveAction ModeCheckbox(float x, float y)
+	{
+		var mode = Gui("CompetitiveAction", null, x, y).AddComponent<CompetitiveAction>();
+		mode.gameObjectToActivate = Gui("Crown", mode.gameObject, x, y + 0.05f, 48, 24);
+		Label("RivalText", null, x + 0.04f, y, "Rival");
+		return mode;
+	}
+
+	// The slot menu's share, beside the help popup whose closing shows it: the mode checkbox and the popup that asks whether to race.
+	static HUDObject[] AddCompetitiveAsk()
+	{
 		var popup = Obj("CompetitiveAskPopup");
 		popup.AddComponent<CompetitiveAskPopup>();
 		Gui("Background", popup, 0.5f, 0.5f, 500, 250);
@@ -82,7 +92,7 @@ public static partial class Scenes
 		var no = Button<CompetitiveAskCloseAndSavePopupNo>("No", popup, 0.6f, 0.38f);
 		yes.gObject = no.gObject = popup;
 		yes.checkBoxToSave = no.checkBoxToSave = check;
-		gui.Layer1 = new HUDObject[] { yes, no, check, mode }.Concat(gui.Layer1).ToArray();
+		return new HUDObject[] { yes, no, check, ModeCheckbox(0.2f, 0.08f) };
 	}
 
 	static GameObject Label(string name, GameObject parent, float x, float y, string key)

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 // Scene 2 "SlotsMenu": the save-slot hexagons, the name popup, delete confirm, help popup, language, volume sliders and store.
@@ -131,7 +132,7 @@ public static partial class Scenes
 		SpawnCharacter();
 
 		var g = gui.AddComponent<GUIScriptSlots>();
-		g.otherGUIElements = new HUDObject[] { delete, lang, sliders[0], sliders[1] };
+		g.otherGUIElements = new HUDObject[] { delete, lang, sliders[0], sliders[1] }.Concat(AddCompetitiveAsk()).ToArray();
 		g.popUpName = popup.GetComponentsInChildren<HUDObject>();
 		g.helpElements = new HUDObject[] { check, close };
 		var no = Hud<CloseGameObjectButton>("CancelButton", confirm, 0.58f, 0.42f);

@@ -36,7 +36,7 @@ public static partial class Scenes
 		// No template creatures, pause menu, end menus, counter or rival: the tutorial completes level 0 itself.
 		var layers = root.GetComponent<OneActivator>().layerParent;
 		foreach (var l in layers) foreach (Transform c in l.transform) Object.DestroyImmediate(c.gameObject);
-		foreach (var n in new[] { "PauseMenu", "LevelClearedMenu", "CompetitiveResultMenu", "AI_SPAWNER", "CompetitiveAction", "RivalText", "CompetitiveAskPopup" })
+		foreach (var n in new[] { "PauseMenu", "LevelClearedMenu", "CompetitiveResultMenu", "AI_SPAWNER", "CompetitiveAction", "RivalText" })
 			Object.DestroyImmediate(GameObject.Find(n));
 		Object.DestroyImmediate(root.GetComponent<LevelSpecieCounter>());
 		var cam = GameObject.Find("Main Camera");

@@ -15,22 +15,24 @@ public class CompetitiveTests
 	{
 		using (var h = New())
 		{
-			h.Run("wait 2", "tap DontShowAgain", "tap CloseHelp");
-			Enter(h);
-			Assert.True(Shown("CompetitiveAskPopup"));
-			Assert.Contains("AskText: Race a rival for the creatures?", h.Run("texts"));
-			h.Run("tap DontAskAgain", "tap No", "load Shallows", "wait 1");
-			var slot = Saver.Instance.currentSlot;
-			Assert.False(slot.competitiveMode || slot.competitiveAskPopup || CompetitiveAction.instance.state);
+			h.Run("wait 2");
 			Assert.False(Shown("CompetitiveAskPopup"));
+			h.Run("tap DontShowAgain", "tap CloseHelp");
+			Assert.Contains("AskText: Race a rival for the creatures?", h.Run("texts"));
+			h.Run("tap DontAskAgain", "tap No");
+			var slot = Saver.Instance.currentSlot;
+			Assert.False(slot.competitiveMode || slot.competitiveAskPopup || CompetitiveAction.competitiveMode);
+			Assert.False(Shown("CompetitiveAskPopup"));
+			Enter(h);
 			Assert.False(CompetitiveAICharacter.instance);
 			h.Run("tap CompetitiveAction", "load Shallows", "wait 1");
 			Assert.True(CompetitiveAICharacter.instance);
-			Assert.False(Shown("CompetitiveAskPopup"));
 			h.Restart();
+			h.Run("wait 1");
 			var saved = Saver.Instance.slots[0];
 			Assert.True(saved.competitiveMode);
 			Assert.False(saved.competitiveAskPopup || saved.helpPopup);
+			Assert.False(Shown("CompetitiveAskPopup"));
 		}
 	}
 
