@@ -29,8 +29,7 @@ public class SaveButton : ContinousButton
 	public override void onClick()
 	{
 		base.onClick();
-		// Resets the character when the slot menu is past phase 1, the same check SlotHexButton
-		// makes before loading.
+		// Resets the character when the slot menu is past phase 1.
 		if(Character.instance.GetSlotsMenuPhase() > 1) Character.instance.Reset();
 		
 		string name = textField.GetName();

@@ -141,10 +141,10 @@ public class SlotHexButton : MonoBehaviour
 			else
 			{
 				if(playTextMesh) playTextMesh.gameObject.active = true;
-				// A second hit on an already selected slot loads the game.
+				// A second hit on an already selected slot rebuilds the creature from it and loads the game.
 				if(_selected)
 				{
-					if(_character.GetSlotsMenuPhase() > 1) _character.Reset();
+					_character.Reset();
 					LevelToLoadContainer.instance.level = sceneToLoad;
 					StartCoroutine(MADwhiteFade.Instance.loadWithFadeIn());
 				}

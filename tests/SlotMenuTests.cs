@@ -9,10 +9,11 @@ public class SlotMenuTests
 	static bool Active(string name) { return GamePlayer.Find(name).activeInHierarchy; }
 
 	// A player named Ala in slot 3, saved and the game started again.
-	static Harness WithAla()
+	static Harness WithAla(System.Action<Saver.Slot> slot = null)
 	{
 		var h = new Harness();
 		Saver.Instance.slots[3].name = "Ala";
+		slot?.Invoke(Saver.Instance.slots[3]);
 		h.Restart();
 		h.Run("tap CloseHelp");
 		return h;
@@ -43,6 +44,18 @@ public class SlotMenuTests
 			h.Run("tap SlotHex3", "wait 1");
 			Assert.Equal("MainMenu", Application.loadedLevelName);
 			Assert.Equal(3, Saver.Instance.GetCurrentSlotIndex());
+		}
+	}
+
+	[Fact]
+	public void ASavedPlayerChosenWithAQuickSecondTapBringsItsGrowthIntoTheLevel()
+	{
+		using (var h = WithAla(s => { s.level = 1; s.color = 2; s.gene = "g"; }))
+		{
+			h.Run("tap SlotHex3", "wait 1", "tap SlotHex3", "wait 2", "load Shallows", "wait 1");
+			var head = Head.instance;
+			Assert.Equal("g", head.geneString);
+			Assert.Equal(new[] { 1, 2, 3 }, new[] { head.subLevel, head.color, Character.instance.chain.chainElements.Length });
 		}
 	}
 
