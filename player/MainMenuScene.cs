@@ -53,6 +53,10 @@ public static partial class Scenes
 			h.buttonTexture = new Texture2D(1, 1);
 		}
 		Text("HintText", null, 0.3f, 0.95f).AddComponent<HintTextSlotMenu>();
+		// The welcome: the chosen player's name, a first welcome for a new player, else a welcome back.
+		var welcome = Text("WelcomeText", null, 0.5f, 0.85f).AddComponent<NameTextSlotMenu>();
+		welcome.isMainMenu = welcome.onAwake = true;
+		welcome.shadowRenderer = Obj("Shadow", welcome.gameObject).AddComponent<MeshRenderer>();
 		foreach (var h in hexes) h.otherButtons = System.Array.FindAll(hexes, o => o != h);
 		var book = Gui("Book", null, 0.5f, 0.5f, 600, 400);
 		HUDObject[] buttons = {

@@ -132,23 +132,11 @@ public class SlotMenuTests
 	{
 		using (var h = new Harness())
 		{
-			Saver.Instance.SetSlotName(3);
-			Saver.Instance.slots[3].name = "Ala";
-			Assert.Equal("Welcome to the Sparkle Void, Ala.", Welcome(h));
+			h.Run("tap CloseHelp", "tap SlotHex3", "wait 0.2", "type Ala", "key Return", "wait 2");
+			Assert.Equal("Welcome to the Sparkle Void, Ala.", Text("WelcomeText"));
 			Assert.False(Saver.Instance.GetFirstTime());
-			Assert.Equal("Welcome back, Ala.", Welcome(h));
+			h.Run("tap BackToSlot", "wait 2", "tap CloseHelp", "tap SlotHex3", "tap SlotHex3", "wait 2");
+			Assert.Equal("Welcome back, Ala.", Text("WelcomeText"));
 		}
-	}
-
-	// The main menu's name text: shown at start with the current player's name.
-	static string Welcome(Harness h)
-	{
-		var go = new GameObject("Welcome");
-		var n = go.AddComponent<NameTextSlotMenu>();
-		n.isMainMenu = n.onAwake = true;
-		n.shadowRenderer = go.AddComponent<MeshRenderer>();
-		var text = go.AddComponent<GUIText>();
-		h.Run("wait 1");
-		return text.text;
 	}
 }
