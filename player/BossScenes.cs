@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 // Scenes 16 and 17 on the level template: the cylinder level of the giant boss and the squidworm's, each with the menu that ends it.
@@ -20,6 +21,9 @@ public static partial class Scenes
 		var layer = new System.Collections.Generic.List<HUDObject>(gui.pauseLayer);
 		layer.Add(Button<QuitButton>("BossQuitButton", menu, 0.5f, 0.15f)); // below the pause menu's buttons, shown with it
 		gui.pauseLayer = layer.ToArray();
+		var pause = gui.pauseMenu.GetComponentInChildren<GamePadButtonsList>();
+		pause.PopUps = pause.PopUps.Append(menu).ToArray();
+		Pad<GamePadButtonsList>(menu, new MonoBehaviour[] { layer[layer.Count - 1] });
 		Obj("BossDefeater").AddComponent<BossDefeaterMenu>().menu = menu;
 		menu.SetActiveRecursively(false);
 		return root;

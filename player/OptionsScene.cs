@@ -148,6 +148,11 @@ public static partial class Scenes
 		var a = ControlMode(Gui("AccelerometerButton", gui.pauseMenu, 0.2f, 0.6f), Gui("CalibrateButton", gui.pauseMenu, 0.2f, 0.45f), true);
 		gui.pauseLayer = gui.pauseLayer.Concat(new HUDObject[] { a, a.cb }).ToArray();
 		foreach (var h in gui.pauseLayer) h.useHover = true;
+		// Pad lists of the pause menu (idle while an end menu shows; calibrate, shown only in tilt mode, left out, as on the map)
+		// and of the level-cleared menu.
+		var cleared = GameObject.Find("LevelClearedMenu");
+		Pad<GamePadButtonsList>(gui.pauseMenu, gui.pauseLayer.Where(b => b.transform.parent == gui.pauseMenu.transform && b != a.cb).ToArray(), cleared);
+		Pad<GamePadButtonsList>(cleared, cleared.GetComponentsInChildren<ContinousButton>());
 
 		var cam = Camera.main.gameObject;
 		cam.AddComponent<CameraRenderingSettings>();

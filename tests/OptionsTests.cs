@@ -64,6 +64,16 @@ public class OptionsTests
 	}
 
 	[Fact]
+	public void PadPausesALevelAndQuitsItFromThePauseMenu()
+	{
+		using (var h = Map(2))
+		{
+			h.Run("load Shallows", "wait 1", "button PadStart", "axis PadVertical -1", "axis PadVertical 0", "button PadAccept", "wait 1");
+			Assert.Equal("MainMenu", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
 	public void AWideScreenIsLetterboxedAndTheGuiPlacedInItsSixteenByNine()
 	{
 		using (var h = Map())
