@@ -5,6 +5,12 @@ public static partial class Scenes
 {
 	static GameObject[] remainsFX, remains;
 
+	// The species of each level's biter, by place on the map: each of those whose achievement Specie reports, once.
+	static readonly SpecificSpecie[] LevelSpecies = {
+		SpecificSpecie.Other, SpecificSpecie.Fish, SpecificSpecie.Anemone, SpecificSpecie.Jellyfish, SpecificSpecie.Malaria,
+		SpecificSpecie.Skeleton, SpecificSpecie.GlassSquid, SpecificSpecie.Bloodbelly, SpecificSpecie.Phantom, SpecificSpecie.Trucheon,
+		SpecificSpecie.Other, SpecificSpecie.Other, SpecificSpecie.Nebula, SpecificSpecie.GlowingSquid, SpecificSpecie.Other, SpecificSpecie.Other };
+
 	// Made once: a dieFX of each colour that spawns remains, the remains the SpawnManager pools, and the blinker.
 	static void CreaturePrefabs()
 	{
@@ -52,7 +58,9 @@ public static partial class Scenes
 		Small("Red2", 0, l0, 0, 14, 8);
 		Small("Green1", 1, l0, 0, 22, 9);
 		Small("Green2", 1, l0, 0, 30, 9);
-		Small("Biter", 2, l1, 0, 14, 3, 5);
+		// The biter opens at the level's place on the map and carries the species of its level.
+		int place = Application.loadedLevel - 6;
+		Small("Biter", 2, l1, 0, 14, 3, place).specificSpecie = LevelSpecies[place];
 		Small("Drifter", 1, l1, 12, 6, 2);
 
 		var hostile = Small("Hostile", 0, l1, -12, 0, 5, 8);

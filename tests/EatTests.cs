@@ -161,25 +161,39 @@ public class EatTests
 		}
 	}
 
+	// A player at the level that the tutorial leaves (-1) grows on the rest of the first level before the biter.
 	[Fact]
 	public void EatingEveryCreatureClearsTheLevelAndOpensTheNext()
 	{
-		using (var h = Play(10, scene: "Kelp"))
+		using (var h = Play())
 		{
 			var n = LevelSpecieCounter.instance;
-			Assert.Equal(new[] { 8, 12, 10 }, new[] { n.all_red, n.all_green, n.all_blue });
-			foreach (var s in Object.FindObjectsOfType(typeof(Specie)).Cast<Specie>().Where(s => s.tag != "Untagged").OrderBy(s => s.name == "BigCore").ToList())
+			Assert.Equal(new[] { 10, 14, 12 }, new[] { n.all_red, n.all_green, n.all_blue });
+			foreach (var s in Object.FindObjectsOfType(typeof(Specie)).Cast<Specie>().Where(s => s.tag != "Untagged")
+				.OrderBy(s => s.name == "BigCore" || s.name == "Biter").ToList())
 				Touch(h, s.gameObject);
 			var texts = h.Run("texts");
 			Assert.Contains("LevelClearedText: Level cleared!", texts);
-			Assert.Contains("RedCount: 0/8", texts);
-			Assert.True(Me.completedLevel.IsLevelCompleted(3));
+			Assert.Contains("RedCount: 0/10", texts);
+			Assert.True(Me.completedLevel.IsLevelCompleted(1));
 			h.Run("tap ClearedContinueButton", "wait 1");
 			Assert.False(LevelClearedMenuInstance.instance.activeSelf);
 			Assert.Equal(1f, Time.timeScale);
 			h.Run("key Escape", "tap QuitButton", "wait 1");
-			Assert.True(Harness.Get<HexagonButton>("Drift").CanIPlay());
-			Assert.False(Harness.Get<HexagonButton>("Caves").CanIPlay());
+			Assert.True(Harness.Get<HexagonButton>("Reef").CanIPlay());
+			Assert.False(Harness.Get<HexagonButton>("Kelp").CanIPlay());
+		}
+	}
+
+	[Fact]
+	public void EatingACreatureOfANamedSpeciesShowsAndKeepsItsAchievement()
+	{
+		using (var h = Play(1))
+		{
+			Touch(h, "Biter");
+			Assert.Contains("NoticeRest: Fish", h.Run("texts"));
+			h.Run("key Escape", "tap QuitButton", "wait 1");
+			Assert.Contains("Fish", Saver.Instance.slots[0].achievements.Split('+'));
 		}
 	}
 
