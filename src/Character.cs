@@ -863,11 +863,16 @@ public class Character : PhysicsObjectWithChain {
 
     public void cancelDive() {
         if (goDeep > 0) {
-            // Reverses a dive into a rise covering the distance already travelled.
+            // Reverses a dive into a rise covering the distance already travelled, starting where
+            // the dive stopped (on normal levels z is 10 * (level - goShallow) while rising).
             goDeepDeepness = goDeep;
+            goShallow = cylinder ? 0.00001f : 1f - goDeep;
             goDeep = 0;
             level++;
-            goShallower();
+            ZoomFX();
+            if (oneActivator) {
+                oneActivator.layerShallower();
+            }
         }
     }
 

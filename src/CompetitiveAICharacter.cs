@@ -847,13 +847,13 @@ public class CompetitiveAICharacter : PhysicsObjectWithChain{
 			// goForward then makes the character swim straight ahead for 4 seconds instead of
 			// chasing a target.
 			goForward = 4f;
-			// Setting goDeepDeepness to the progress reached lets goShallower climb back over
-			// exactly the part already dived, with level raised to keep the depth formula
-			// continuous.
+			// Setting goDeepDeepness to the progress reached lets the climb go back over exactly
+			// the part already dived, with level raised and, on normal levels, the climb started
+			// at 1 - progress to keep the depth formula continuous.
 			goDeepDeepness = goDeep;
+			goShallow = cylinder ? 0.00001f : 1f - goDeep;
 			goDeep = 0f;
 			level++;
-			goShallower();
 		}
 	}
 

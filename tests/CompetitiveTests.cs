@@ -57,6 +57,27 @@ public class CompetitiveTests
 		}
 	}
 
+	// A ring wall on the layer below turns the rival's dive back, from the top layer too, to the layer it left.
+	[Fact]
+	public void RingWallBelowTurnsTheRivalsDiveBack()
+	{
+		using (var h = New())
+		{
+			Enter(h);
+			var ai = CompetitiveAICharacter.instance;
+			var ring = new GameObject("Ring").AddComponent<BigBelly>();
+			ring.asses = new BigBellyAss[0];
+			ring.bigBellyRadiusSmall = 7;
+			ring.bigBellyRadiusBig = 9;
+			ring.transform.position = ai.transform.position + new Vector3(0, 0, 10);
+			h.Run("wait 1.5");
+			ring.transform.position = ai.transform.position + new Vector3(0, 0, 10);
+			ai.goDeeper();
+			h.Run("wait 1.5");
+			Assert.Equal(0f, ai.transform.position.z);
+		}
+	}
+
 	[Fact]
 	public void RivalIsBittenByAHostileOneAboveItsLevel()
 	{

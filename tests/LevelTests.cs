@@ -67,6 +67,24 @@ public class LevelTests
 		}
 	}
 
+	// A ring wall on the layer below turns the dive back before halfway: the character rises to the layer it left.
+	[Fact]
+	public void RingWallBelowTurnsADiveBackToTheLayerItLeft()
+	{
+		using (var h = Play())
+		{
+			Character.instance.transform.position = new Vector3(-40, -40, 0);
+			var ring = new GameObject("Ring");
+			ring.transform.position = Pos + new Vector3(0, 0, 10);
+			ring.AddComponent<BigBelly>().asses = new BigBellyAss[0];
+			h.Run("wait 1.5", "button SwimDown", "wait 1.5");
+			Assert.Equal(0f, Pos.z);
+			Character.instance.transform.position = new Vector3(40, 40, 0);
+			h.Run("button SwimDown", "wait 1.5");
+			Assert.Equal(10f, Pos.z, 3);
+		}
+	}
+
 	[Fact]
 	public void LeavingTheRadiusTurnsBackToTheCentre()
 	{
