@@ -40,20 +40,19 @@ public class TextField:MonoBehaviour
 	
 	void  OnEnable()
 	{
-		// The cursor sits at the end of the value present before it is replaced below.
-		cursor_pos = textValue.Length;
+		// The cursor sits at the end of the value shown, and no letter is hidden under it.
 		if(GetNameFromGC.instace)
 		{
 			if(GetNameFromGC.instace.playerName!=null && GetNameFromGC.instace.playerName!=string.Empty)
 				textValue = GetNameFromGC.instace.playerName;
+			cursor_pos = textValue.Length;
 		}
 		else
 		{
 			textValue = "Player Name";
-			// With cursor_pos equal to the length of the old value, this indexes "Player Name" and
-			// needs that old length to be from 1 to 11.
+			cursor_pos = textValue.Length;
 			character = textValue[cursor_pos-1];
-			blinkChar = (char)character;
+			blinkChar = (char)0;
 		}
 		
 		firstEnter = true;
@@ -153,8 +152,8 @@ public class TextField:MonoBehaviour
 	
 	public string GetName()
 	{
-		// Puts the hidden letter back where the blink cursor "_" stands.
-		return textValue.Replace("_", blinkChar.ToString());
+		// Puts the hidden letter back where the blink cursor "_" stands; other underscores stay.
+		return blinkChar == 0 ? textValue : textValue.Remove(cursor_pos-1,1).Insert(cursor_pos-1, blinkChar.ToString());
 	}
 	
 	/// <summary>
@@ -232,7 +231,7 @@ public class TextField:MonoBehaviour
 			isChanged = true;
 			
 			// Restores the hidden letter before inserting, so "_" is not saved into the name.
-			textValue= textValue.Replace("_", blinkChar.ToString());
+			textValue= GetName();
 			textValue= textValue.Insert(cursor_pos, " ");
 			// The cursor moves onto the new space only while the text is below maxLength.
 			if(textValue.Length<maxLength)cursor_pos++;	
@@ -252,7 +251,7 @@ public class TextField:MonoBehaviour
 			
 			if(cursor_pos<textValue.Length)
 			{
-				textValue= textValue.Replace("_", blinkChar.ToString());
+				textValue= GetName();
 				cursor_pos ++;
 				character = (int)(textValue[cursor_pos-1]);
 				StartCoroutine("waitsome"); 
@@ -272,7 +271,7 @@ public class TextField:MonoBehaviour
 			
 			if(cursor_pos>1)
 			{
-				textValue= textValue.Replace("_", blinkChar.ToString());
+				textValue= GetName();
 				cursor_pos--;
 				character = (int)(textValue[cursor_pos-1]);
 				StartCoroutine("waitsome"); 

@@ -24,11 +24,11 @@ public class SlotMenuTests
 	{
 		using (var h = new Harness())
 		{
-			h.Run("tap CloseHelp", "tap SlotHex2", "wait 0.2", "type Bob", "key Escape");
+			h.Run("tap CloseHelp", "tap SlotHex2", "wait 0.2", "type Alexander the Great", "key Escape");
 			Assert.False(Active("NamePopup"));
 			Assert.Equal("", Saver.Instance.slots[2].name);
-			h.Run("tap SlotHex3", "wait 0.2", "type Ala", "key Return", "wait 1");
-			Assert.Equal("Ala", Saver.Instance.slots[3].name);
+			h.Run("tap SlotHex3", "wait 0.2", "type Ala_B", "key Return", "wait 1");
+			Assert.Equal("Ala_B", Saver.Instance.slots[3].name);
 			Assert.Equal("MainMenu", Application.loadedLevelName);
 		}
 	}
