@@ -33,9 +33,9 @@ public class Activator2 : Activator
 
         if (!twolevel)
         {
-            // Deactivation also activates the grandparent, so nothing is ever hidden through this
-            // class.
-            transform.parent.parent.gameObject.SetActiveRecursively(true);
+            // Deactivating the grandparent recursively also turns this object off, so it is switched
+            // back on to keep receiving camera messages.
+            transform.parent.parent.gameObject.SetActiveRecursively(false);
             gameObject.active = true;
         }
     }

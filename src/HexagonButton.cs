@@ -162,10 +162,9 @@ public class HexagonButton : MonoBehaviour
 					
 					if(_fadeShadow)
 					{
-						// The shadow gets last frame's alpha here, one frame behind the button;
-						// the fade-out branch updates alpha before applying it.
-						shadowRenderer.material.color = _shadowColor;
+						// As in the fade-out branch, alpha is updated before it is applied.
 						_shadowColor.a =color.a;
+						shadowRenderer.material.color = _shadowColor;
 						
 					
 						if(color.a>=1)
@@ -353,7 +352,7 @@ public class HexagonButton : MonoBehaviour
 	{
 		if(isTutorial)
 		{
-			if(head.completedLevel.IsLevelCompleted(0))
+			if(head != null && head.completedLevel.IsLevelCompleted(0))
 			{
 				SetColor(_colorPickerForGlow.passedLevelColor);
 				SetTexture(_colorPickerForGlow.passsedLevelTexture);
@@ -372,7 +371,7 @@ public class HexagonButton : MonoBehaviour
 		}
 		else if(CanIPlay())
 		{
-			if(head.completedLevel.IsLevelCompleted(thisLevel))
+			if(head != null && head.completedLevel.IsLevelCompleted(thisLevel))
 			{
 				SetColor(_colorPickerForGlow.passedLevelColor);
 				SetTexture(_colorPickerForGlow.passsedLevelTexture);

@@ -54,7 +54,7 @@ public class OneActivator : MonoBehaviour
     /// </summary>
     public Activator getRandomFromCurrentLayer()
     {
-        if (lods[currentLayer] == null || lods[currentLayer].Length == 0)
+        if (currentLayer >= lods.Length || lods[currentLayer] == null || lods[currentLayer].Length == 0)
             return null;
 
         Activator activator = lods[currentLayer][Random.Range(0, lods[currentLayer].Length)];

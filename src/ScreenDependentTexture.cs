@@ -52,10 +52,9 @@ public class ScreenDependentTexture : MonoBehaviour {
 		if(DontDestroyCamera.Instance != null) {
 			DontDestroyCamera.Instance.Check();
 		}
-		// This is read even when Instance is null, which then throws. The check above only skips
-		// the Check call.
-		float screenWidth = DontDestroyCamera.Instance.screenWidth;
-		float screenHeight = DontDestroyCamera.Instance.screenHeight;
+		// Without the camera singleton the whole screen is the area.
+		float screenWidth = DontDestroyCamera.Instance != null ? DontDestroyCamera.Instance.screenWidth : Screen.width;
+		float screenHeight = DontDestroyCamera.Instance != null ? DontDestroyCamera.Instance.screenHeight : Screen.height;
 		float screenX = 0;
 		
 		Rect newRect = new Rect();
