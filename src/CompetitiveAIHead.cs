@@ -379,9 +379,8 @@ public class CompetitiveAIHead : MonoBehaviour
         if (tailTrail != null)
         {
             Color c = tailTrail.material.GetColor("_TintColor");
-            // Trail opacity follows the speed of Character.instance, not of this creature: speed
-            // 10 gives alpha 0.5.
-            c.a = Character.instance.speed * 0.05f;
+            // Trail opacity follows this creature's speed: speed 10 gives alpha 0.5.
+            c.a = character.speed * 0.05f;
             tailTrail.material.SetColor("_TintColor", c);
         }
         #endregion

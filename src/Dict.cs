@@ -28,7 +28,7 @@ public class Dict : MonoBehaviour {
 			// Lines of two characters or fewer after trimming are treated as blank.
 			if (str.Trim().Length > 2)
 			{
-				string[] split = str.Split('>');
+				string[] split = str.Split(new char[] {'>'}, 2);
 				string key = split[0].Trim();
 				string value = split[1].Trim();
 				

@@ -27,6 +27,7 @@ public class FadeInFadeOut : MonoBehaviour
 	{
 		gameObject.SetActiveRecursively(true);
 		fadingIn = true;
+		fadingOut = false;
 	}
 	
 	public void FadeOut()

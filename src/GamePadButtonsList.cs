@@ -210,7 +210,7 @@ public partial class GamePadButtonsList : MonoBehaviour
             selector.gameObject.SetActive(true);
 			popuplast = b;
 			// Take the shared instance back if its owner was disabled.
-			if(!instance.gameObject.activeInHierarchy)
+			if(instance == null || !instance.gameObject.activeInHierarchy)
 				instance = this;
 		}
 		

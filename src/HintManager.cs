@@ -15,23 +15,23 @@ public class HintManager : MonoBehaviour {
 			GetComponent<GUIText>().font = smallFont;
 			GetComponent<GUIText>().material = smallFontMaterial;
 			if (hints.Length>0) {
-				// Random.value can return 1, which would index one past the end.
-				GetComponent<GUIText>().text = SplitLongLine(Dict.GetFromDictionary(hints[((int)(Random.value*hints.Length))]),50);					
+				GetComponent<GUIText>().text = SplitLongLine(Dict.GetFromDictionary(hints[Random.Range(0, hints.Length)]),50);					
 			}	
 		} else {
 			if (hints.Length>0) {
-				GetComponent<GUIText>().text = SplitLongLine(Dict.GetFromDictionary(hints[((int)(Random.value*hints.Length))]),80);
+				GetComponent<GUIText>().text = SplitLongLine(Dict.GetFromDictionary(hints[Random.Range(0, hints.Length)]),80);
 			}
 		}		
 	}
 	
 	/// <summary>
 	/// Breaks lines at the last space within lineLength characters; a leading run of that length
-	/// with no space gives index -1 and Substring throws.
+	/// with no space is broken at lineLength.
 	/// </summary>
 	string SplitLongLine(string input,int lineLength){
 		if (input.Length>lineLength){
 			int splitIndex = input.Substring(0,lineLength).LastIndexOf(' ');
+			if (splitIndex <= 0) splitIndex = lineLength;
 			string outputstring = input.Substring(0,splitIndex).Trim();
 			string rest = input.Substring(splitIndex,input.Length-splitIndex);					
 			rest = SplitLongLine(rest,lineLength);

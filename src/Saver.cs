@@ -411,7 +411,7 @@ public class Saver : MonoBehaviour {
 
 	public void ClearAllSlots()
 	{
-		slots = new Slot[VERSION_11];
+		slots = new Slot[SLOTS_COUNT];
 		
 		for (int i = 0; i < slots.Length; i++)
 		{
@@ -822,7 +822,7 @@ public class Saver : MonoBehaviour {
 		currentSourceVersion = VERSION_CURRENT;
 		
 		// Resets every option and every slot. Slot 0 becomes the current slot.
-		slots = new Slot[VERSION_11];
+		slots = new Slot[SLOTS_COUNT];
 		
 		for (int i = 0; i < slots.Length; i++)
 		{

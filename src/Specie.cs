@@ -251,9 +251,8 @@ public class Specie : PhysicsObject
 	
 	private void ChooseDirection()
 	{
-		// Random.value can be 1.0, which gives index 4; otherwise this picks one of the first four
-		// Direction values.
-		direction = (Direction)(int)(Random.value * (int)4);
+		// Picks one of the four Direction values.
+		direction = (Direction)Random.Range(0, 4);
 		// At full throttle a creature never chooses to stop.
 		if(direction == Direction.Stop && thr>=1.0f)
 			direction = Direction.Forward;
