@@ -52,9 +52,9 @@ public class TextField:MonoBehaviour
 			textValue = "Player Name";
 			cursor_pos = textValue.Length;
 			character = textValue[cursor_pos-1];
-			blinkChar = (char)0;
 		}
 		
+		blinkChar = (char)0;
 		firstEnter = true;
 		wasFocus  = false;
 		wait = false;
