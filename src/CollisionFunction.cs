@@ -2,64 +2,62 @@ using UnityEngine;
 
 public class CollisionFunction {
   public static void OnCollision(Head me, Collider otherCollider) {
-    Head head = me;
     // Hostile creatures are handled by their own overload, so they are ignored here to avoid
     // processing the touch twice.
     if (otherCollider.GetComponent<AggressiveSpecie>())
       return;
-    Specie component = otherCollider.GetComponent<Specie>();
-    if (!(bool) (Object) component)
+    Specie otherSpecie = otherCollider.GetComponent<Specie>();
+    if (!otherSpecie)
       return;
 
     //Si el que hizo contacto tiene nivel de vida menor o igual al del player...
-    if (CheckEatPosibilityForPlayer(head, component)) {
+    if (CheckEatPosibilityForPlayer(me, otherSpecie)) {
 
-        if (!head.CanIEat())
+        if (!me.CanIEat())
           return;
 
-        if (head.AmIChangingLevelOnNotBosLevel())
+        if (me.AmIChangingLevelOnNotBosLevel())
           return;
-        bool flag = false;
+        bool blockedByEatFirst = false;
         // Any non-null entry in eatFirst blocks eating this creature. Null entries are ignored,
         // and an empty list allows it.
-        foreach (Specie specie in component.eatFirst) {
-          if ((Object) specie != (Object) null)
-            flag = true;
+        foreach (Specie specie in otherSpecie.eatFirst) {
+          if (specie != null)
+            blockedByEatFirst = true;
         }
-        if (flag) {
-          head.eatMeFX();
+        if (blockedByEatFirst) {
+          me.eatMeFX();
           return;
         }
-        EatFunction(component);
+        EatFunction(otherSpecie);
 
     }
     else {
 
-        head.eatMeFX();
+        me.eatMeFX();
 
     }
   }
 
   public static void OnCollision(CompetitiveAIHead me, Collider otherCollider) {
-    CompetitiveAIHead competitiveAiHead = me;
     if (otherCollider.GetComponent<AggressiveSpecie>())
       return;
-    Specie component = otherCollider.GetComponent<Specie>();
-    if (!(bool) (Object) component)
+    Specie otherSpecie = otherCollider.GetComponent<Specie>();
+    if (!otherSpecie)
       return;
     // The rival has no level check, so it may eat any Specie that isn't blocked by eatFirst.
-    if (!competitiveAiHead.CanIEat())
+    if (!me.CanIEat())
       return;
-    if (competitiveAiHead.AmIChangingLevelOnNotBosLevel())
+    if (me.AmIChangingLevelOnNotBosLevel())
       return;
-    bool flag = false;
-    foreach (Specie specie in component.eatFirst) {
-      if ((Object) specie != (Object) null)
-        flag = true;
+    bool blockedByEatFirst = false;
+    foreach (Specie specie in otherSpecie.eatFirst) {
+      if (specie != null)
+        blockedByEatFirst = true;
     }
-    if (flag)
+    if (blockedByEatFirst)
       return;
-    CollisionFunction.EatFunctionCompetitiveAI(component);
+    CollisionFunction.EatFunctionCompetitiveAI(otherSpecie);
   }
 
   public static void OnCollision(AggressiveSpecie me, Collider otherCollider)
@@ -149,13 +147,13 @@ public class CollisionFunction {
     }
 
     public static void OnCollision(GreenSpecielAbility me, Collider otherCollider) {
-     Specie component = otherCollider.GetComponent<Specie>();
-      if ((Object) null == (Object) component)
+     Specie otherSpecie = otherCollider.GetComponent<Specie>();
+      if (otherSpecie == null)
         return;
 
       // This path skips the CanIEat and level-change checks that a direct touch requires.
-      if (CheckEatPosibilityForPlayer(Head.instance, component))
-        EatFunction(component);
+      if (CheckEatPosibilityForPlayer(Head.instance, otherSpecie))
+        EatFunction(otherSpecie);
      else
         Head.instance.eatMeFX();
     }

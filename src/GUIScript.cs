@@ -240,13 +240,13 @@ public class GUIScript : MonoBehaviour {
 		if (layer == null) {
 			return;
 		}
-		foreach(HUDObject hUDObject in layer) {
-			if (hUDObject == null || !hUDObject.gameObject.active) {
+		foreach(HUDObject hudObject in layer) {
+			if (hudObject == null || !hudObject.gameObject.active) {
 				continue;
 			}
-			if (hUDObject.GetComponent<GUITexture>().HitTest(ft.position+Saver.guiTransform)) {
-				ft.downPressed = hUDObject;
-				hUDObject.onTouchDown();
+			if (hudObject.GetComponent<GUITexture>().HitTest(ft.position+Saver.guiTransform)) {
+				ft.downPressed = hudObject;
+				hudObject.onTouchDown();
 				break;
 			}
 		}

@@ -13,7 +13,7 @@ public class GUIScriptGene : MonoBehaviour {
 	public GameObject PauseMenu;
 	public bool isPaused = false;
 	private Cylinder cylinder;
-	private Vector2 tapPosition = default(Vector2);
+	private Vector2 tapPosition;
 	private FingerTracker[] fingerTrackers;
 	public ArrayList tapScreenEvents = new ArrayList();
 
@@ -34,7 +34,7 @@ public class GUIScriptGene : MonoBehaviour {
 		if (!isPaused) {
 			// Leaving pause hides the pause menu and restores normal time once, on the first
 			// unpaused frame.
-			if ((bool)PauseMenu && PauseMenu.active) {
+			if (PauseMenu && PauseMenu.active) {
 				PauseMenu.SetActiveRecursively(false);
 				Time.timeScale = 1f;
 			}
@@ -81,7 +81,7 @@ public class GUIScriptGene : MonoBehaviour {
 			}
 		}
 		else {
-			if ((bool)PauseMenu && !PauseMenu.active) {
+			if (PauseMenu && !PauseMenu.active) {
 				PauseMenu.SetActiveRecursively(true);
 				// Pausing sets timeScale to 0, so scaled time stops while the pause menu is shown.
 				Time.timeScale = 0f;
@@ -214,13 +214,13 @@ public class GUIScriptGene : MonoBehaviour {
 			return;
 		}
 		if (ft.downPressed == null) {
-			foreach(HUDObject hUDObject in layer) {
-				if (!hUDObject.gameObject.active) {
+			foreach(HUDObject hudObject in layer) {
+				if (!hudObject.gameObject.active) {
 					continue;
 				}
-				if (hUDObject.gameObject.GetComponent<GUITexture>().HitTest(ft.position+Saver.guiTransform)) {
-					ft.downPressed = hUDObject;
-					hUDObject.onTouchDown();
+				if (hudObject.gameObject.GetComponent<GUITexture>().HitTest(ft.position+Saver.guiTransform)) {
+					ft.downPressed = hudObject;
+					hudObject.onTouchDown();
 					break;
 				}
 			}

@@ -28,7 +28,7 @@ public class GUIScriptSlots : MonoBehaviour {
 	private Cylinder cylinder;
 	private Camera cam;
 	private float lastTouchBeginTime;
-	private Vector2 tapPosition = default(Vector2);
+	private Vector2 tapPosition;
 	private float lastTouchTime;
 	private bool lastTouch;
 	private FingerTracker[] fingerTrackers;
@@ -57,7 +57,7 @@ public class GUIScriptSlots : MonoBehaviour {
 	}
 	
 	private void UnActivate(GameObject go) {
-		if ((bool)go) {
+		if (go) {
 			go.SetActiveRecursively(false);
 		}
 		check = 0;
@@ -70,7 +70,7 @@ public class GUIScriptSlots : MonoBehaviour {
 		tapScreenEvents.Clear();
 		prepareFingerTrackers();
 		if (!isPaused) {
-			if ((bool)pauseMenu && pauseMenu.active) {
+			if (pauseMenu && pauseMenu.active) {
 				pauseMenu.SetActiveRecursively(false);
 				Time.timeScale = 1f;
 			}
@@ -82,32 +82,32 @@ public class GUIScriptSlots : MonoBehaviour {
 					// Main elements respond only while no pop-up or slider is open (see
 					// CanIClick).
 					if (CanIClick()) {
-						if ((UnityEngine.Object)Store.instance == (UnityEngine.Object)null || !Store.instance.shown) {
+						if (Store.instance == null || !Store.instance.shown) {
 							actionOnLayer(otherGUIElements, ref fingerTrackers[i]);
 						}
 					}
 					if (popupName.active) {
-						if ((UnityEngine.Object)Store.instance == (UnityEngine.Object)null || !Store.instance.shown) {
+						if (Store.instance == null || !Store.instance.shown) {
 							actionOnLayer(popUpName, ref fingerTrackers[i]);
 						}
 					}
 					if (helpObject.active) {
-						if ((UnityEngine.Object)Store.instance == (UnityEngine.Object)null || !Store.instance.shown) {
+						if (Store.instance == null || !Store.instance.shown) {
 							actionOnLayer(helpElements, ref fingerTrackers[i]);
 						}
 					}
 					if (deleteConfirmObject.active) {
-						if ((UnityEngine.Object)Store.instance == (UnityEngine.Object)null || !Store.instance.shown) {
+						if (Store.instance == null || !Store.instance.shown) {
 							actionOnLayer(deletConfirm, ref fingerTrackers[i]);
 						}
 					}
 					if (fxSliderOb.active) {
-						if ((UnityEngine.Object)Store.instance == (UnityEngine.Object)null || !Store.instance.shown) {
+						if (Store.instance == null || !Store.instance.shown) {
 							actionOnLayer(fxSlider, ref fingerTrackers[i]);
 						}
 					}
 					if (volumeSliderOb.active) {
-						if ((UnityEngine.Object)Store.instance == (UnityEngine.Object)null || !Store.instance.shown) {
+						if (Store.instance == null || !Store.instance.shown) {
 							actionOnLayer(volumeSlider, ref fingerTrackers[i]);
 						}
 					}
@@ -120,7 +120,7 @@ public class GUIScriptSlots : MonoBehaviour {
 					// With the store open, held buttons get no move or release and the finger is
 					// passed on as a tap event instead.
 					if (fingerTrackers[i].downPressed!=null && 
-						((UnityEngine.Object)Store.instance == (UnityEngine.Object)null || !Store.instance.shown)) {
+						(Store.instance == null || !Store.instance.shown)) {
 						fingerTrackers[i].downPressed.onMove(fingerTrackers[i].position);
 						continue;
 					}
@@ -128,7 +128,7 @@ public class GUIScriptSlots : MonoBehaviour {
 				}
 				else if (FingerTrackerPhase.Ended == fingerTrackers[i].phase) {
 					if (fingerTrackers[i].downPressed!=null && 
-						((UnityEngine.Object)Store.instance == (UnityEngine.Object)null || !Store.instance.shown)) {
+						(Store.instance == null || !Store.instance.shown)) {
 						if (fingerTrackers[i].downPressed.gameObject.GetComponent<GUITexture>().HitTest(fingerTrackers[i].position+Saver.guiTransform)) {
 							fingerTrackers[i].downPressed.onClick();
 						}
@@ -148,7 +148,7 @@ public class GUIScriptSlots : MonoBehaviour {
 			}
 		}
 		else {
-			if ((bool)pauseMenu && !pauseMenu.active) {
+			if (pauseMenu && !pauseMenu.active) {
 				pauseMenu.SetActiveRecursively(true);
 				Time.timeScale = 0f;
 			}
@@ -201,7 +201,7 @@ public class GUIScriptSlots : MonoBehaviour {
 			// dives on whatever is hit in layer 9 (mask 512).
 			if (lastTouch && Time.realtimeSinceStartup - lastTouchBeginTime < 0.4f) {
 				Ray ray = cam.ScreenPointToRay(tapPosition);
-				RaycastHit hit = default(RaycastHit);
+				RaycastHit hit;
 				if (Physics.Raycast(ray, out hit, float.PositiveInfinity, 512) && character!=null) {
 					character.diveTap(hit.collider);
 				}
@@ -210,7 +210,7 @@ public class GUIScriptSlots : MonoBehaviour {
 			return;
 		}
 		if (tapScreenEvents.Count == 1) {
-			RaycastHit hit2 = default(RaycastHit);
+			RaycastHit hit;
 			// A single free touch while a slider is open drives that slider's first element
 			// through a full press-click-release.
 			if (volumeSliderOb.active) {
@@ -232,32 +232,32 @@ public class GUIScriptSlots : MonoBehaviour {
 			}
 			lastTouch = true;
 			lastTouchTime = Time.realtimeSinceStartup;
-			Ray ray2 = cam.ScreenPointToRay(((TapScreenEvent)tapScreenEvents[0]).position);
+			Ray ray = cam.ScreenPointToRay(((TapScreenEvent)tapScreenEvents[0]).position);
 			
 			// Slots are picked on release only, by raycast against layer 8 (mask 256).
-			if (CanIClick() && Physics.Raycast(ray2, out hit2, float.PositiveInfinity, 256) && ((TapScreenEvent)tapScreenEvents[0]).phase==FingerTrackerPhase.Ended) {
-				SlotHexButton component = hit2.collider.GetComponent<SlotHexButton>();
-				if (!component) {
+			if (CanIClick() && Physics.Raycast(ray, out hit, float.PositiveInfinity, 256) && ((TapScreenEvent)tapScreenEvents[0]).phase==FingerTrackerPhase.Ended) {
+				SlotHexButton hexButton = hit.collider.GetComponent<SlotHexButton>();
+				if (!hexButton) {
 					// Collider may belong to a child two levels below the slot button.
-					component = hit2.collider.transform.parent.parent.GetComponent<SlotHexButton>();
+					hexButton = hit.collider.transform.parent.parent.GetComponent<SlotHexButton>();
 				}
-				if ((bool)component) {
+				if (hexButton) {
 					if (lastSlotButton == null) {
-						lastSlotButton = component;
+						lastSlotButton = hexButton;
 					}
-					else if (lastSlotButton != component) {
+					else if (lastSlotButton != hexButton) {
 						lastSlotButton.UnSelect();
-						lastSlotButton = component;
+						lastSlotButton = hexButton;
 					}
-					component.OnHit();
+					hexButton.OnHit();
 				}
-				SlotHexButton_child component2 = hit2.collider.GetComponent<SlotHexButton_child>();
-				if ((bool)component2) {
-					component2.OnHit();
+				SlotHexButton_child hexButtonChild = hit.collider.GetComponent<SlotHexButton_child>();
+				if (hexButtonChild) {
+					hexButtonChild.OnHit();
 				}
-				StoreButton component3 = hit2.collider.GetComponent<StoreButton>();
-				if ((bool)component3) {
-					component3.onClick();
+				StoreButton storeButton = hit.collider.GetComponent<StoreButton>();
+				if (storeButton) {
+					storeButton.onClick();
 				}
 			}
 			return;
@@ -350,17 +350,17 @@ public class GUIScriptSlots : MonoBehaviour {
 			return;
 		}
 		if (ft.downPressed == null) {
-			foreach(HUDObject hUDObject in layer) {
+			foreach(HUDObject hudObject in layer) {
 				// Null entries in a layer array are skipped.
-				if (hUDObject == null) {
+				if (hudObject == null) {
 					continue;
 				}
-				if (!hUDObject.gameObject.active) {
+				if (!hudObject.gameObject.active) {
 				    continue;
 				}
-				if (hUDObject.gameObject.GetComponent<GUITexture>().HitTest(ft.position+Saver.guiTransform)) {
-					ft.downPressed = hUDObject;
-					hUDObject.onTouchDown();
+				if (hudObject.gameObject.GetComponent<GUITexture>().HitTest(ft.position+Saver.guiTransform)) {
+					ft.downPressed = hudObject;
+					hudObject.onTouchDown();
 					break;
 				}
 			}

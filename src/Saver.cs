@@ -244,7 +244,7 @@ public class Saver : MonoBehaviour {
 	{
 		// A Saver carried over from an earlier scene keeps Instance; a later copy (scene 0 loaded again) goes at once.
 		if (Instance) { DestroyImmediate(gameObject); return; }
-		Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		OnLevelWasLoaded(0);
 
