@@ -14,58 +14,58 @@ public class GeneHUD : MonoBehaviour {
 	public TextMesh stage;
 
 	private void Start() {
-		Saver instance = Saver.Instance;
-		if (instance == null) {
+		Saver saver = Saver.Instance;
+		if (saver == null) {
 			return;
 		}
-		string gene = instance.GetGene();
-		int level = instance.GetLevel();
-		int num = 0;
-		int num2 = 0;
-		int num3 = 0;
-		char[] array = gene.ToCharArray();
+		string gene = saver.GetGene();
+		int level = saver.GetLevel();
+		int redCount = 0;
+		int greenCount = 0;
+		int blueCount = 0;
+		char[] geneChars = gene.ToCharArray();
 		// Counts 'r', 'g' and 'b' genes; any other character is ignored.
 		for (int i=0; i<gene.Length; i++) {
-			if (array[i]=='r') {
-				num++;
+			if (geneChars[i]=='r') {
+				redCount++;
 				continue;
 			}
-			if (array[i]=='g') {
-				num2++;
+			if (geneChars[i]=='g') {
+				greenCount++;
 				continue;
 			}
-			if (array[i]=='b') {
-				num3++;
+			if (geneChars[i]=='b') {
+				blueCount++;
 			}
 		}
 		// Level and gene counts are clamped to 0-60 so the percentages stay within 0-100, e.g. 30
 		// gives 50%.
-		int num4 = level;
-		if (num4 < 0) {
-			num4 = 0;
+		int clampedLevel = level;
+		if (clampedLevel < 0) {
+			clampedLevel = 0;
 		}
-		if (num4 > 60) {
-			num4 = 60;
+		if (clampedLevel > 60) {
+			clampedLevel = 60;
 		}
-		int num5 = num;
-		if (num5 > 60) {
-			num5 = 60;
+		int clampedRed = redCount;
+		if (clampedRed > 60) {
+			clampedRed = 60;
 		}
-		int num6 = num2;
-		if (num6 > 60) {
-			num6 = 60;
+		int clampedGreen = greenCount;
+		if (clampedGreen > 60) {
+			clampedGreen = 60;
 		}
-		int num7 = num3;
-		if (num7 > 60) {
-			num7 = 60;
+		int clampedBlue = blueCount;
+		if (clampedBlue > 60) {
+			clampedBlue = 60;
 		}
-		redScore.text = "= "+(instance.GetRed()+instance.GetGlobalRed());
-		greenScore.text = "= "+(instance.GetGreen()+instance.GetGlobalGreen());
-		blueScore.text = "= "+(instance.GetBlue()+instance.GetGlobalBlue());
-		speed.text = "Speed = "+(int)Mathf.Round(num4/60f*100f)+"%";
-		acceleration.text = "Acceleration = "+(int)Mathf.Round(num5/60f*100f)+"%";
-		deftness.text = "Deftness = "+(int)Mathf.Round(num7/60f*100f)+"%";
-		eatingSpeed.text = "Eating Speed = "+(int)Mathf.Round(num6/60f*100f)+"%";
+		redScore.text = "= "+(saver.GetRed()+saver.GetGlobalRed());
+		greenScore.text = "= "+(saver.GetGreen()+saver.GetGlobalGreen());
+		blueScore.text = "= "+(saver.GetBlue()+saver.GetGlobalBlue());
+		speed.text = "Speed = "+(int)Mathf.Round(clampedLevel/60f*100f)+"%";
+		acceleration.text = "Acceleration = "+(int)Mathf.Round(clampedRed/60f*100f)+"%";
+		deftness.text = "Deftness = "+(int)Mathf.Round(clampedBlue/60f*100f)+"%";
+		eatingSpeed.text = "Eating Speed = "+(int)Mathf.Round(clampedGreen/60f*100f)+"%";
 		// Level -1 is shown as stage 0; stages then change at 20, 40 and 60.
 		if (level==-1) {
 			stage.text = "Stage: 0";
@@ -84,29 +84,29 @@ public class GeneHUD : MonoBehaviour {
 		}
 		// Skill starts after 4 genes of a colour and rises 5% per gene, clamped to 0-100: 4 gives
 		// 0%, 10 gives 30%, 24 or more gives 100%.
-		int num8 = (num5-4)*5;
-		if (num8 < 0) {
-			num8 = 0;
+		int redSkill = (clampedRed-4)*5;
+		if (redSkill < 0) {
+			redSkill = 0;
 		}
-		if (num8 > 100) {
-			num8 = 100;
+		if (redSkill > 100) {
+			redSkill = 100;
 		}
-		int num9 = (num6-4)*5;
-		if (num9 < 0) {
-			num9 = 0;
+		int greenSkill = (clampedGreen-4)*5;
+		if (greenSkill < 0) {
+			greenSkill = 0;
 		}
-		if (num9 > 100) {
-			num9 = 100;
+		if (greenSkill > 100) {
+			greenSkill = 100;
 		}
-		int num10 = (num7-4)*5;
-		if (num10 < 0) {
-			num10 = 0;
+		int blueSkill = (clampedBlue-4)*5;
+		if (blueSkill < 0) {
+			blueSkill = 0;
 		}
-		if (num10 > 100) {
-			num10 = 100;
+		if (blueSkill > 100) {
+			blueSkill = 100;
 		}
-		skillB.text = "Blue Skill = "+num10+"%";
-		skillR.text = "Red Skill = "+num8+"%";
-		skillG.text = "Green Skill = "+num9+"%";
+		skillB.text = "Blue Skill = "+blueSkill+"%";
+		skillR.text = "Red Skill = "+redSkill+"%";
+		skillG.text = "Green Skill = "+greenSkill+"%";
 	}
 }
