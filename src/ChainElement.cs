@@ -14,11 +14,11 @@ public class ChainElement : MonoBehaviour
         // The direction points from the parent to this segment, so the segment trails behind it.
         Vector3 direction = transform.position - chainParent.position;
         direction.Normalize();
-        Vector3 vector = new Vector3();
+        Vector3 sideways = new Vector3();
         // A vector at a right angle to the direction in the XY plane gives the sideways sway.
-        vector.x = -direction.y;
-        vector.y = direction.x;
-        vector.z = direction.z;
+        sideways.x = -direction.y;
+        sideways.y = direction.x;
+        sideways.z = direction.z;
 
         Quaternion rotation = transform.rotation;
         Vector3 angles = rotation.eulerAngles;
@@ -31,20 +31,20 @@ public class ChainElement : MonoBehaviour
         Vector3 dirxy = direction;
         dirxy.z = 0;
         // The out-of-plane angle of the direction adds yaw, plus half of it as roll.
-        float line5 = Vector3.Angle (direction, dirxy);
-        transform.Rotate (Vector3.up, line5);
-        transform.Rotate (Vector3.forward, 0.5f * line5);
+        float tilt = Vector3.Angle (direction, dirxy);
+        transform.Rotate (Vector3.up, tilt);
+        transform.Rotate (Vector3.forward, 0.5f * tilt);
 
         direction *= length;
 
         // The phase shifts 0.3 rad per index so a wave runs down the tail; the first third sways
         // less because of the stiffness factor.
-        float value = chain.flowAmplitude * Mathf.Sin (chain.countingTime - 0.3f * index);
+        float sway = chain.flowAmplitude * Mathf.Sin (chain.countingTime - 0.3f * index);
         if (index <= chain.chainElements.Length / 3)
         {
-            value *= chain.firstThirdSegmentsStiffness;
+            sway *= chain.firstThirdSegmentsStiffness;
         }
-        direction += vector * value;
+        direction += sideways * sway;
         // Normalizing again keeps each segment exactly length away from its parent after the sway
         // is added.
         direction.Normalize();

@@ -63,7 +63,7 @@ public class Character : PhysicsObjectWithChain {
 	
 	public Cylinder cylinder;
 	
-	private bool octuryLevel = false;
+	private bool cylinderLevel = false;
 	
 	public bool dontChangeLevel = false;
 	
@@ -266,19 +266,19 @@ public class Character : PhysicsObjectWithChain {
 		newChainElements[1].chainParent = newChainElements[0].transform;
 		newChainElements[1].GetComponent<TrailRenderer>().enabled = false;
 
-		Transform ch = chain.chainElements[0].transform.Find("color");
+		Transform colorTr = chain.chainElements[0].transform.Find("color");
 
-		ch.GetComponent<Renderer>().material.mainTexture = sparkleTex;
-		ch.GetComponent<Renderer>().material.SetColor ("_TintColor", Color.white);
-		ch = chain.chainElements[1].transform.Find("color");
-		ch.GetComponent<Renderer>().material.mainTexture = sparkleTex;
-		ch.GetComponent<Renderer>().material.SetColor ("_TintColor", Color.white);
+		colorTr.GetComponent<Renderer>().material.mainTexture = sparkleTex;
+		colorTr.GetComponent<Renderer>().material.SetColor ("_TintColor", Color.white);
+		colorTr = chain.chainElements[1].transform.Find("color");
+		colorTr.GetComponent<Renderer>().material.mainTexture = sparkleTex;
+		colorTr.GetComponent<Renderer>().material.SetColor ("_TintColor", Color.white);
 		
-		Vector3 tmpVec = ch.parent.localScale;
-		tmpVec.x = 0.1f;
-		tmpVec.y = 0.1f;
-		tmpVec.z = 0.1f;
-		ch.parent.localScale = tmpVec;
+		Vector3 scale = colorTr.parent.localScale;
+		scale.x = 0.1f;
+		scale.y = 0.1f;
+		scale.z = 0.1f;
+		colorTr.parent.localScale = scale;
 	
 		Head.instance.Start ();
 
@@ -350,9 +350,9 @@ public class Character : PhysicsObjectWithChain {
 			bl = BossLevels.instance;
 			cylinder = FindObjectOfType(typeof(Cylinder)) as Cylinder;
 			if (cylinder) {
-				octuryLevel = true;
+				cylinderLevel = true;
 			} else {
-				octuryLevel = false;
+				cylinderLevel = false;
 			}
 			oneActivator = OneActivator.instance;
 			if (LevelInformation.instance.slotMenu) {
@@ -371,9 +371,9 @@ public class Character : PhysicsObjectWithChain {
 			Head.instance.SetPerformanceParameters();
 			Transform tr = Head.instance.transform;
 			Transform trL = tr.Find("headLR");
-			GameObject obj = trL.gameObject;
-			if (obj) {
-				GreenSpecielAbility speciel = obj.GetComponent<GreenSpecielAbility>();
+			GameObject headLR = trL.gameObject;
+			if (headLR) {
+				GreenSpecielAbility speciel = headLR.GetComponent<GreenSpecielAbility>();
 				if (speciel) {
 					// Enabling then disabling the collider leaves it disabled.
 					speciel.GetComponent<Collider>().enabled = true;
@@ -435,15 +435,15 @@ public class Character : PhysicsObjectWithChain {
 				// 1).
 				angle += Time.deltaTime * 2f * Mathf.PI * goDeepShallowSpeed;
 			} else if (followColliderTransform) {
-				Vector2 vec = (Vector2)(followColliderTransform.position - transform.position);
+				Vector2 direction = (Vector2)(followColliderTransform.position - transform.position);
 				
-				if (vec.magnitude >= 0.2f) {
-					angle = Angle.getAngle(vec);
+				if (direction.magnitude >= 0.2f) {
+					angle = Angle.getAngle(direction);
 				} else {
-					angle = Angle.getAngle(vec);
+					angle = Angle.getAngle(direction);
 					// Within 0.2 units of the target collider, speed scales down linearly to stop
 					// overshooting.
-					speed = maxSpeed * vec.magnitude / 0.2f;
+					speed = maxSpeed * direction.magnitude / 0.2f;
 				}
 			}
 			_isChangingLevel = true;
@@ -497,23 +497,23 @@ public class Character : PhysicsObjectWithChain {
 			}
 
 			_isChangingLevel = false;
-			Vector2 vec = (followPoint - (Vector2)transform.position).normalized;
-			Vector2 vec2;
-			// vec2 is vel rotated 90 degrees left; its dot product with the target direction gives
+			Vector2 targetDirection = (followPoint - (Vector2)transform.position).normalized;
+			Vector2 leftDirection;
+			// leftDirection is vel rotated 90 degrees left; its dot product with the target direction gives
 			// the turn side.
-			vec2.x = -vel.y;
-			vec2.y = vel.x;
-			vec2.Normalize ();
+			leftDirection.x = -vel.y;
+			leftDirection.y = vel.x;
+			leftDirection.Normalize ();
 			bool bounceBack = false;
 
-			if (!octuryLevel) {
+			if (!cylinderLevel) {
 				// Outside the arena radius the target becomes the origin, except in tutorials.
 				if (((Vector2)transform.position).magnitude > goBackToCenterDistance) {                     			
 					if (LevelInformation.instance && LevelInformation.instance.tutorial) {
 						// no bad thing will happen...
 					} else {
 						bounceBack = true;
-						vec = (-(Vector2)transform.position).normalized;
+						targetDirection = (-(Vector2)transform.position).normalized;
 					}
 				}
 			}
@@ -525,12 +525,12 @@ public class Character : PhysicsObjectWithChain {
 				// Boss level corridor: y is clamped between 0 and the current stage distance.
 				if (transform.position.y <= 0f) {
 					bounceBack = true;
-					vec = new Vector2(0f, 1f);
+					targetDirection = new Vector2(0f, 1f);
 				}
 				if (bl) {
 					if (transform.position.y >= bl.levelDistance[justABossLevelIterator]) {
 						bounceBack = true;
-						vec = new Vector2(0f, -1f);
+						targetDirection = new Vector2(0f, -1f);
 					}
 				}
 			}
@@ -557,8 +557,8 @@ public class Character : PhysicsObjectWithChain {
                         // back onto the inner wall.
                         if (distanceCenter > bigBelly.bigBellyRadiusSmall && !bigBelly.isInAss(transform.position)) {
                             bounceBack = true;
-                            vec = (Vector2)(bigBelly.transform.position - transform.position).normalized;
-                            transform.position += (Vector3)vec * (distanceCenter - bigBelly.bigBellyRadiusSmall);
+                            targetDirection = (Vector2)(bigBelly.transform.position - transform.position).normalized;
+                            transform.position += (Vector3)targetDirection * (distanceCenter - bigBelly.bigBellyRadiusSmall);
                         }
                         if (distanceCenter > bigBelly.bigBellyRadiusBig) {
                             bigBelly.characterInside = false;
@@ -568,8 +568,8 @@ public class Character : PhysicsObjectWithChain {
                         // wall and accumulates stuck time.
                         if (distanceCenter < bigBelly.bigBellyRadiusBig && !bigBelly.isInAss(transform.position)) {
                             bounceBack = true;
-                            vec = (Vector2)(-(Vector2)(bigBelly.transform.position - transform.position)).normalized;
-                            transform.position -= (Vector3)vec * (distanceCenter - bigBelly.bigBellyRadiusBig);
+                            targetDirection = (-(Vector2)(bigBelly.transform.position - transform.position)).normalized;
+                            transform.position -= (Vector3)targetDirection * (distanceCenter - bigBelly.bigBellyRadiusBig);
                             collisionCounter += Time.deltaTime;
                         }
                         if (distanceCenter < bigBelly.bigBellyRadiusSmall) {
@@ -580,28 +580,28 @@ public class Character : PhysicsObjectWithChain {
 			}
 			
 			
-			float dum = Vector2.Dot(vec, (Vector2)vel.normalized);
+			float aheadDot = Vector2.Dot(targetDirection, vel.normalized);
 		
 			// backs means the target lies ahead; when it lies behind, any nonzero dot product
 			// commits to a turn side.
-			bool backs = dum > 0;
+			bool backs = aheadDot > 0;
 			
-			float dotProduct = Vector2.Dot(vec, vec2);
+			float dotProduct = Vector2.Dot(targetDirection, leftDirection);
 			
 			if (move || bounceBack) {
 				if (dotProduct > 0.1f || (!backs && dotProduct > 0)) {
-					turnLeftTo(dotProduct * 3f, vec);
+					turnLeftTo(dotProduct * 3f, targetDirection);
 				} else if (dotProduct < -0.1f || (!backs && dotProduct < 0)) {
-					turnRightTo(dotProduct * 3f, vec);
+					turnRightTo(dotProduct * 3f, targetDirection);
 				} else {
 					turn(dotProduct * 3f);
 				}
 
 				// Acceleration grows with distance to the follow point, e.g. 10 units away gives
 				// 4.
-				float velocity = Vector2.Distance(followPoint, (Vector2)transform.position);
-				velocity *= 0.4f;
-				accelerate(velocity);
+				float throttle = Vector2.Distance(followPoint, (Vector2)transform.position);
+				throttle *= 0.4f;
+				accelerate(throttle);
 			} else {
 				turn(0f);
 				brake();
@@ -711,8 +711,8 @@ public class Character : PhysicsObjectWithChain {
 
             if (LevelInformation.instance.tutorial) {
                 // The layer number counts from 1: z 0 to 9.9 is layer 1.
-                int level = (int)(transform.position.z * 0.1f) + 1;
-                if (LevelInformation.instance.tutorialDesiredLevel <= level) {
+                int layer = (int)(transform.position.z * 0.1f) + 1;
+                if (LevelInformation.instance.tutorialDesiredLevel <= layer) {
                     return;
                 }
             }
@@ -750,8 +750,8 @@ public class Character : PhysicsObjectWithChain {
             }
         }
         if (LevelInformation.instance && LevelInformation.instance.tutorial) {
-            int level = (int)(transform.position.z * 0.1f) + 1;
-            if (LevelInformation.instance.tutorialDesiredLevel >= level) {
+            int layer = (int)(transform.position.z * 0.1f) + 1;
+            if (LevelInformation.instance.tutorialDesiredLevel >= layer) {
                 return;
             }
         }
@@ -837,8 +837,8 @@ public class Character : PhysicsObjectWithChain {
 		} else {			
 			goDeepDeepness = collider.transform.position.z / 10f + 0.25f;
 		}
-		Vector2 vec = (Vector2)(collider.transform.position - transform.position);
-		angle = Angle.getAngle(vec);
+		Vector2 direction = (Vector2)(collider.transform.position - transform.position);
+		angle = Angle.getAngle(direction);
 		followColliderTransform = collider.transform;
 		goDeeper();
 	}

@@ -66,7 +66,7 @@ public class CompetitiveAICharacter : PhysicsObjectWithChain{
 	private OneActivator oneActivator;
 	private BossLevels bl;
 	public Cylinder cylinder;
-	private bool octuryLevel; 
+	private bool cylinderLevel; 
 	private SpecieSmall target;
 	public bool dontChangeLevel;
 	
@@ -332,10 +332,10 @@ public class CompetitiveAICharacter : PhysicsObjectWithChain{
 			goForward -= Time.deltaTime;
 			if (goForward <= 0f) goForward = 0f;
 			move = true;
-			Vector2 followPoint;
-			followPoint.x = transform.position.x + Mathf.Cos(angle) * 20;
-			followPoint.y = transform.position.y + Mathf.Sin(angle) * 20;
-			setFollowPoint(followPoint);
+			Vector2 pointAhead;
+			pointAhead.x = transform.position.x + Mathf.Cos(angle) * 20;
+			pointAhead.y = transform.position.y + Mathf.Sin(angle) * 20;
+			setFollowPoint(pointAhead);
 		} else {
 			if (target == null || !target.gameObject.active) {
 				if (waitToSelectNewTarget <= 0f) {
@@ -373,9 +373,9 @@ public class CompetitiveAICharacter : PhysicsObjectWithChain{
 			bl = BossLevels.instance;
 			cylinder = FindObjectOfType(typeof(Cylinder)) as Cylinder;
 			if(cylinder){
-				octuryLevel = true;
+				cylinderLevel = true;
 			}else{
-				octuryLevel = false;
+				cylinderLevel = false;
 			}
 
 			oneActivator = OneActivator.instance;
@@ -518,13 +518,13 @@ public class CompetitiveAICharacter : PhysicsObjectWithChain{
 			Vector2 leftDirection = new Vector2(-vel.y, vel.x);
 			leftDirection.Normalize();
 			
-			bool oldWay = false;
+			bool bounceBack = false;
 			if (cylinder && BossLevels.instance) {
 				
 				if(!bl)bl = BossLevels.instance;
 				
 				if (transform.position.y <= 0f) {
-					oldWay = true;
+					bounceBack = true;
 					targetDirection = new Vector2(0f, 1f);
 				}
 				
@@ -532,7 +532,7 @@ public class CompetitiveAICharacter : PhysicsObjectWithChain{
 					// justABossLevelIterator must stay a valid index into levelDistance;
 					// BossLevelUp keeps it below levelPoints.Length.
 					if (transform.position.y >= bl.levelDistance[justABossLevelIterator]) {
-						oldWay = true;
+						bounceBack = true;
 						targetDirection = new Vector2(0f, -1f);
 					}
 				}
@@ -557,7 +557,7 @@ public class CompetitiveAICharacter : PhysicsObjectWithChain{
 						float distance = Vector3.Distance(transform.position, bb.transform.position);
 						if (bb.characterCompetetiveAIInside) {
 							if (distance > bb.bigBellyRadiusSmall && !bb.isInAss(transform.position)) {
-								oldWay = true;
+								bounceBack = true;
 								targetDirection = (bb.transform.position - transform.position).normalized;
 								// An inside character past the small radius is pulled back onto
 								// it, so it can never wander out of a big belly it entered except
@@ -570,7 +570,7 @@ public class CompetitiveAICharacter : PhysicsObjectWithChain{
 							}
 						} else {
 							if (distance < bb.bigBellyRadiusBig && !bb.isInAss(transform.position)) {
-								oldWay = true;
+								bounceBack = true;
 								targetDirection = -(bb.transform.position - transform.position).normalized;
 								// distance minus the big radius is negative here, so subtracting
 								// it along the outward direction pushes the character back out to
@@ -597,7 +597,7 @@ public class CompetitiveAICharacter : PhysicsObjectWithChain{
 			float turnDot = Vector2.Dot(targetDirection, leftDirection);
 			
 			
-			if (move || oldWay) {
+			if (move || bounceBack) {
 				if ((turnDot > 0.1f) || ((!futureWay) && (turnDot > 0f))) {
 					turnLeftTo(turnDot * 3f, targetDirection);
 				} else if ((turnDot < -0.1f) || ((!futureWay) && (turnDot < 0f))) {
@@ -777,17 +777,17 @@ public class CompetitiveAICharacter : PhysicsObjectWithChain{
 			return;
 		}
 		Head head = chain.chainElements[0].GetComponent<Head>();
-		int epsilon = head.color;
+		int color = head.color;
 		if (head.playerLevel == 0) {
 			return;
 		}
 		// Blue and green abilities fire only from the head, red fires from either; color values
 		// other than 0, 1 and 2 do nothing.
-		if ((epsilon == 0 && head.blueSpecialAbilityLevel > 0) && (onHead)) {
+		if ((color == 0 && head.blueSpecialAbilityLevel > 0) && (onHead)) {
 			flash(head.blueSpecialAbilityLevel);
-		} else if ((epsilon == 1) && (head.redSpecialAbilityLevel > 0)) {
+		} else if ((color == 1) && (head.redSpecialAbilityLevel > 0)) {
 			nitro(head.redSpecialAbilityLevel);
-		} else if ((epsilon == 2) && (head.greenSpecialAbilityLevel > 0) && (onHead)) {
+		} else if ((color == 2) && (head.greenSpecialAbilityLevel > 0) && (onHead)) {
 			greenEat(head.greenSpecialAbilityLevel);
 		}
 	}

@@ -29,11 +29,11 @@ public class TailAdjuster : MonoBehaviour {
 			nextLevelPoints = _head_cai.nextLevelPoints;			
 		}
 		
-		int temp = 0;
+		int score = 0;
 		if(_head != null){
-			temp = _head.blueScore + _head.greenScore + _head.redScore;
+			score = _head.blueScore + _head.greenScore + _head.redScore;
 		}else if(_head_cai != null){
-			temp = _head_cai.blueScore + _head_cai.greenScore + _head_cai.redScore;
+			score = _head_cai.blueScore + _head_cai.greenScore + _head_cai.redScore;
 		}
 		int length = chain.chainElements.Length;
 		int trueLength = 0;
@@ -65,7 +65,7 @@ public class TailAdjuster : MonoBehaviour {
 					// Bold size grows from 1.5*endSize by up to 0.5 as score approaches
 					// nextLevelPoints; with endSize 0.2 and half the points it is 0.3+0.25 = 0.55.
 					// nextLevelPoints of 0 would divide by zero.
-					float currScale = endSize*1.5f +(((float)temp/(float)nextLevelPoints)*(0.5f));	
+					float currScale = endSize*1.5f +(((float)score/(float)nextLevelPoints)*(0.5f));	
 										
 					Vector3  scale = chain.chainElements[i].transform.localScale;
 					scale.y = currScale;
@@ -76,7 +76,7 @@ public class TailAdjuster : MonoBehaviour {
 			
 			// Segments before centerSpot mirror the taper around lastScale, so the body swells
 			// toward the middle rather than only thinning.
-			float centerSpot = (float)center*(float)(trueLength-1);
+			float centerSpot = center*(float)(trueLength-1);
 			// Runs from tail to head so lastScale is set by later segments before the mirrored
 			// ones nearer the head read it.
 			for(int i=(length-1); i>boldSegment; i--) {
@@ -84,13 +84,13 @@ public class TailAdjuster : MonoBehaviour {
 					if(i < centerSpot) {					
 						// Base size times (length-i)/length, so the last element gets 1/length of
 						// the full size.
-						float currScale = (float) ((endSize+((float) temp/(float)nextLevelPoints)*(0.5f))*((float)(length-i)/(float)(length)));
+						float currScale = ((endSize+((float) score/(float)nextLevelPoints)*(0.5f))*((float)(length-i)/(float)(length)));
 						Vector3 scale = chain.chainElements[i].transform.localScale;
 						scale.y = lastScale*2.0f - currScale;
 						scale.x = 0.75f * scale.y;
 						chain.chainElements[i].transform.localScale = scale;
 					} else {
-						float currScale = (float) ((endSize+((float) temp/(float)nextLevelPoints)*(0.5f))*((float)(length-i)/(float)(length)));
+						float currScale = ((endSize+((float) score/(float)nextLevelPoints)*(0.5f))*((float)(length-i)/(float)(length)));
 						Vector3 scale = chain.chainElements[i].transform.localScale;
 						scale.y = currScale;
 						scale.x = 0.75f * scale.y;
