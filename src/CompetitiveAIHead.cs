@@ -314,7 +314,7 @@ public class CompetitiveAIHead : MonoBehaviour
         characterTail = GameObject.Find("Character Tail AI").transform;
         if (character)
         {
-            int tmpLevel = _saver.GetLevel();
+            int savedLevel = _saver.GetLevel();
             redScore = _saver.GetRed();
             greenScore = _saver.GetGreen();
             blueScore = _saver.GetBlue();
@@ -331,20 +331,20 @@ public class CompetitiveAIHead : MonoBehaviour
             // Replays every saved level quietly from -1, so tail chains and bold segments are
             // rebuilt exactly as LevelUp built them; quiet mode adds no genes and keeps scores.
             _subLevel = -1;
-            for (int i = -1; i < tmpLevel; i++)
+            for (int i = -1; i < savedLevel; i++)
                 LevelUp(true);
 
             // Gene counters are rebuilt from the saved string, since only the string is persisted;
             // characters other than r, g and b are ignored.
-            char[] tmparr = geneString.ToCharArray();
+            char[] geneChars = geneString.ToCharArray();
 
             for (int i = 0; i < geneString.Length; i++)
             {
-                if (tmparr[i] == 'r')
+                if (geneChars[i] == 'r')
                     geneRedCount++;
-                else if (tmparr[i] == 'g')
+                else if (geneChars[i] == 'g')
                     geneGreenCount++;
-                else if (tmparr[i] == 'b')
+                else if (geneChars[i] == 'b')
                     geneBlueCount++;
             }
 
@@ -504,10 +504,10 @@ public class CompetitiveAIHead : MonoBehaviour
         bool tutorialBug = false;
         #endregion
 
-        LevelInformation lev = LevelInformation.instance;
+        LevelInformation li = LevelInformation.instance;
         // In a tutorial scene only quiet replays and the very first level up advance; otherwise
         // the sublevel stays and no gene is recorded.
-        if (quiet || _subLevel == -1 || !lev || !lev.tutorial)
+        if (quiet || _subLevel == -1 || !li || !li.tutorial)
         {
             #region FIX
             // The first level up from -1 records no gene.
@@ -626,8 +626,8 @@ public class CompetitiveAIHead : MonoBehaviour
             SetPerformanceParameters();
         }
 
-        ((TrailRenderer)(character.chain.chainElements[character.chain.chainElements.Length - 1].
-                        GetComponent<TrailRenderer>())).enabled = true;
+        character.chain.chainElements[character.chain.chainElements.Length - 1].
+                        GetComponent<TrailRenderer>().enabled = true;
 
         Transform colorTransform = transform.Find("color");
         colorTransform.GetComponent<Renderer>().material.mainTexture = character.colorTex;
@@ -696,7 +696,7 @@ public class CompetitiveAIHead : MonoBehaviour
 
     public IEnumerator tailEffect1Coroutine(Color tmpColor, Color tmpColor2)
     {
-        foreach (ChainElement tmp in parentChain.chainElements)
+        foreach (ChainElement chainElement in parentChain.chainElements)
         {
             float distance = Mathf.Abs(transform.position.z - Camera.main.transform.position.z);
 
@@ -712,16 +712,16 @@ public class CompetitiveAIHead : MonoBehaviour
                 tmpColor2.a = 1f;
             }
 
-            GameObject tmpOb = chainFXrecycler.NextFree;
-            tmpOb.transform.position = tmp.transform.position;
-            tmpOb.GetComponent<MyAlpha1>().endColor = tmpColor;
-            tmp.transform.Find("color").GetComponent<Renderer>().material.SetColor("_TintColor", tmpColor2);
-            if (tmp.GetComponent<TrailRenderer>())
-                tmp.GetComponent<TrailRenderer>().material.SetColor("_TintColor", tmpColor2);
+            GameObject effect = chainFXrecycler.NextFree;
+            effect.transform.position = chainElement.transform.position;
+            effect.GetComponent<MyAlpha1>().endColor = tmpColor;
+            chainElement.transform.Find("color").GetComponent<Renderer>().material.SetColor("_TintColor", tmpColor2);
+            if (chainElement.GetComponent<TrailRenderer>())
+                chainElement.GetComponent<TrailRenderer>().material.SetColor("_TintColor", tmpColor2);
             // Walks the chain one element every 0.3 seconds, returning each pooled effect before
             // the next.
             yield return new WaitForSeconds(0.3f);
-            chainFXrecycler.freeObject(tmpOb);
+            chainFXrecycler.freeObject(effect);
         }
     }
 
@@ -823,23 +823,23 @@ public class CompetitiveAIHead : MonoBehaviour
         if (trueSubLevel > 60)
             trueSubLevel = 60;
 
-        int t1 = geneRedCount;
-        if (t1 > 60)
-            t1 = 60;
-        int t2 = geneGreenCount;
-        if (t2 > 60)
-            t2 = 60;
-        int t3 = geneBlueCount;
-        if (t3 > 60)
-            t3 = 60;
+        int speedLevel = geneRedCount;
+        if (speedLevel > 60)
+            speedLevel = 60;
+        int omnomnomLevel = geneGreenCount;
+        if (omnomnomLevel > 60)
+            omnomnomLevel = 60;
+        int agilityLevel = geneBlueCount;
+        if (agilityLevel > 60)
+            agilityLevel = 60;
 
 
         character.maxSpeed = (developmentMaxSpeedMax - developmentMaxSpeedMin) / 60 * trueSubLevel + developmentMaxSpeedMin;
         // Acceleration min and max are both 3, so red genes currently change nothing.
-        character.acceleration = (developmentAccelerationMax - developmentAccelerationMin) / 60 * t1 + developmentAccelerationMin;
+        character.acceleration = (developmentAccelerationMax - developmentAccelerationMin) / 60 * speedLevel + developmentAccelerationMin;
         // Turning speed grows with blue genes, eat cooldown with green.
-        character.turningSpeed = (developmentAgilityMax - developmentAgilityMin) / 60 * t3 + developmentAgilityMin;
-        eatCooldownDuration = (developmentOmnomnomMax - developmentOmnomnomMin) / 60 * t2 + developmentOmnomnomMin;
+        character.turningSpeed = (developmentAgilityMax - developmentAgilityMin) / 60 * agilityLevel + developmentAgilityMin;
+        eatCooldownDuration = (developmentOmnomnomMax - developmentOmnomnomMin) / 60 * omnomnomLevel + developmentOmnomnomMin;
 
 
 		// Scene 6 gets stronger brakes than every other scene.
@@ -925,30 +925,30 @@ public class CompetitiveAIHead : MonoBehaviour
         {
             if (parentChain.tailWings)
                 Destroy(parentChain.tailWings.gameObject);
-            GameObject tmp = Instantiate(tailWingss[tailWingsType]);
-            tmp.transform.parent = characterTail;
-            parentChain.tailWings = tmp.transform;
-            _wAdjuster = tmp.GetComponent<WingsAdjuster>();
+            GameObject wings = Instantiate(tailWingss[tailWingsType]);
+            wings.transform.parent = characterTail;
+            parentChain.tailWings = wings.transform;
+            _wAdjuster = wings.GetComponent<WingsAdjuster>();
         }
 
         if (headWingsType >= 0)
         {
             if (parentChain.headWings)
                 Destroy(parentChain.headWings.gameObject);
-            GameObject tmp = Instantiate(headWingss[headWingsType]);
-            tmp.transform.parent = characterTail;
-            parentChain.headWings = tmp.transform;
-            _wAdjuster = tmp.GetComponent<WingsAdjuster>();
+            GameObject wings = Instantiate(headWingss[headWingsType]);
+            wings.transform.parent = characterTail;
+            parentChain.headWings = wings.transform;
+            _wAdjuster = wings.GetComponent<WingsAdjuster>();
         }
 
         if (middleWingsType >= 0)
         {
             if (parentChain.middleWings)
                 Destroy(parentChain.middleWings.gameObject);
-            GameObject tmp = Instantiate(middleWingss[middleWingsType]);
-            tmp.transform.parent = characterTail;
-            parentChain.middleWings = tmp.transform;
-            _wAdjuster = tmp.GetComponent<WingsAdjuster>();
+            GameObject wings = Instantiate(middleWingss[middleWingsType]);
+            wings.transform.parent = characterTail;
+            parentChain.middleWings = wings.transform;
+            _wAdjuster = wings.GetComponent<WingsAdjuster>();
         }
     }
 
@@ -987,47 +987,47 @@ public class CompetitiveAIHead : MonoBehaviour
 
         // Prefab index is playerLevel - 1 capped at 2; at playerLevel 0 it would be -1, so this
         // requires at least one level.
-        int playerLevel_tmp = playerLevel - 1;
-        if (playerLevel_tmp >= 3)
-            playerLevel_tmp = 2;
+        int prefabIndex = playerLevel - 1;
+        if (prefabIndex >= 3)
+            prefabIndex = 2;
 
-        foreach (ChainElement t in parentChain.chainElements)
+        foreach (ChainElement chainElement in parentChain.chainElements)
         {
             // The head element swaps its headLR child and becomes the animated head; the new child
             // copies the old scale.
-            if (t.name == "Tail 0")
+            if (chainElement.name == "Tail 0")
             {
-                GameObject tmp = t.transform.Find("headLR").gameObject;
-                GameObject tmp1 = Instantiate(headTail[playerLevel_tmp], t.transform.position, t.transform.rotation);
-                tmp1.transform.parent = t.transform;
-                tmp1.name = "headLR";
-                headAnimation = tmp1;
-                tmp1.transform.localScale = tmp.transform.localScale;
+                GameObject oldHead = chainElement.transform.Find("headLR").gameObject;
+                GameObject head = Instantiate(headTail[prefabIndex], chainElement.transform.position, chainElement.transform.rotation);
+                head.transform.parent = chainElement.transform;
+                head.name = "headLR";
+                headAnimation = head;
+                head.transform.localScale = oldHead.transform.localScale;
 
-                Destroy(tmp);
+                Destroy(oldHead);
             }
             else
             {
-                GameObject tmp = t.transform.Find("segment").gameObject;
+                GameObject oldSegment = chainElement.transform.Find("segment").gameObject;
 
-                GameObject tmp1;
+                GameObject segment;
 
                 // The first boldSegments + 1 body elements, counting the head, get bold prefabs.
                 if (count <= boldSegments)
                 {
-                    tmp1 = Instantiate(realBoldSegment[playerLevel_tmp], t.transform.position, t.transform.rotation);
+                    segment = Instantiate(realBoldSegment[prefabIndex], chainElement.transform.position, chainElement.transform.rotation);
                 }
                 else
                 {
-                    tmp1 = Instantiate(realSegment[playerLevel_tmp], t.transform.position, t.transform.rotation);
+                    segment = Instantiate(realSegment[prefabIndex], chainElement.transform.position, chainElement.transform.rotation);
                 }
 
-                tmp1.transform.parent = t.transform;
-                tmp1.name = "segment";
-                tmp1.transform.localScale = tmp.transform.localScale;
-                tmp1.transform.rotation = tmp.transform.rotation;
+                segment.transform.parent = chainElement.transform;
+                segment.name = "segment";
+                segment.transform.localScale = oldSegment.transform.localScale;
+                segment.transform.rotation = oldSegment.transform.rotation;
 
-                Destroy(tmp);
+                Destroy(oldSegment);
             }
             count++;
         }

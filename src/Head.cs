@@ -54,16 +54,16 @@ public class LevelCompleteSaver
 		{
 			if( i < spl.Length )
 			{
-				bool tmp = false;
+				bool completed = false;
 				try
 				{
-					tmp = Convert.ToBoolean( spl[i] );
+					completed = Convert.ToBoolean( spl[i] );
 				}
 				catch( Exception ex )
 				{
 					Debug.LogException( ex );
 				}
-				completedLevel.Add( tmp );
+				completedLevel.Add( completed );
 			}
 			else
 			{
@@ -436,18 +436,18 @@ public class Head : MonoBehaviour
 
 			// Counts are taken after the replay because quiet LevelUp never touches the gene
 			// counters.
-			char[] ca = geneString.ToCharArray();
+			char[] geneChars = geneString.ToCharArray();
 			for( int i = 0; i < geneString.Length; i++ )
 			{
-				if( ca[i] == 'r' )
+				if( geneChars[i] == 'r' )
 				{
 					geneRedCount++;
 				}
-				else if( ca[i] == 'g' )
+				else if( geneChars[i] == 'g' )
 				{
 					geneGreenCount++;
 				}
-				else if( ca[i] == 'b' )
+				else if( geneChars[i] == 'b' )
 				{
 					geneBlueCount++;
 				}
@@ -759,10 +759,10 @@ public class Head : MonoBehaviour
 		// after every level-up.
 		character.chain.chainElements[character.chain.chainElements.Length - 1].GetComponent<TrailRenderer>().enabled = true;
 
-		Transform t = transform.Find( "color" );
-		t.gameObject.GetComponent<Renderer>().material.mainTexture = character.colorTex;
-		t = character.chain.chainElements[character.chain.chainElements.Length - 1].transform.Find( "color" );
-		t.gameObject.GetComponent<Renderer>().material.mainTexture = character.colorTex;
+		Transform colorTransform = transform.Find( "color" );
+		colorTransform.gameObject.GetComponent<Renderer>().material.mainTexture = character.colorTex;
+		colorTransform = character.chain.chainElements[character.chain.chainElements.Length - 1].transform.Find( "color" );
+		colorTransform.gameObject.GetComponent<Renderer>().material.mainTexture = character.colorTex;
 	}
 
 	public void adjustTail()
@@ -822,7 +822,7 @@ public class Head : MonoBehaviour
 
 	public IEnumerator tailEffect1Coroutine( Color tmpColor, Color tmpColor2 )
 	{
-		foreach( ChainElement tmp in parentChain.chainElements )
+		foreach( ChainElement chainElement in parentChain.chainElements )
 		{
 			// Far from the camera (over 19 units on z) the flashes are drawn nearly transparent.
 			float distance = Mathf.Abs( transform.position.z - Camera.main.transform.position.z );
@@ -837,15 +837,15 @@ public class Head : MonoBehaviour
 				tmpColor2.a = 1;
 			}
 
-			GameObject tmpOb = chainFXrecycler.NextFree;
-			tmpOb.transform.position = tmp.transform.position;
-			tmpOb.GetComponent<MyAlpha1>().endColor = tmpColor;
-			tmp.transform.Find( "color" ).GetComponent<Renderer>().material.SetColor( "_TintColor", tmpColor2 );
-			if( tmp.GetComponent<TrailRenderer>() )
-				tmp.GetComponent<TrailRenderer>().material.SetColor( "_TintColor", tmpColor2 );
+			GameObject effect = chainFXrecycler.NextFree;
+			effect.transform.position = chainElement.transform.position;
+			effect.GetComponent<MyAlpha1>().endColor = tmpColor;
+			chainElement.transform.Find( "color" ).GetComponent<Renderer>().material.SetColor( "_TintColor", tmpColor2 );
+			if( chainElement.GetComponent<TrailRenderer>() )
+				chainElement.GetComponent<TrailRenderer>().material.SetColor( "_TintColor", tmpColor2 );
 			// Elements flash one after another, 0.3 s apart, reusing pooled effect objects.
 			yield return new WaitForSeconds( 0.3f );
-			chainFXrecycler.freeObject( tmpOb );
+			chainFXrecycler.freeObject( effect );
 		}
 	}
 
