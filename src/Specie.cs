@@ -443,12 +443,12 @@ public class Specie : PhysicsObject
 	
 	
 	/// <summary>
-	/// b marks a kill by the player: only then are the parent told and the achievement reported.
+	/// byPlayer marks a kill by the player: only then are the parent told and the achievement reported.
 	/// Colour counters never go below zero.
 	/// </summary>
-	public virtual void Kill(bool b)
+	public virtual void Kill(bool byPlayer)
 	{
-		if(b && parentSpecie!=null)
+		if(byPlayer && parentSpecie!=null)
 		{
 			parentSpecie.MarkPlayerKill();
 		}
@@ -477,15 +477,15 @@ public class Specie : PhysicsObject
 			}
 		}
 		
-		if (b && AchievementsForGC.instance)
+		if (byPlayer && AchievementsForGC.instance)
 			ReportAchievement ();
 		
 		// dieFX must be set, since its instance is used without a null check; remains count comes
 		// from spawnNewCount.
-		GameObject a = (GameObject)Instantiate(dieFX, transform.position, Quaternion.identity);
-		if(a.GetComponent<SpawnRemains>() != null)
+		GameObject fx = (GameObject)Instantiate(dieFX, transform.position, Quaternion.identity);
+		if(fx.GetComponent<SpawnRemains>() != null)
 		{
-			a.GetComponent<SpawnRemains>().numberToSpawn = spawnNewCount;
+			fx.GetComponent<SpawnRemains>().numberToSpawn = spawnNewCount;
 		}
 		
 		if(destroy)
@@ -506,38 +506,37 @@ public class Specie : PhysicsObject
 	
 	private void ReportAchievement() {
 		
-		SpecificSpecie ss = specificSpecie;
-		if (ss == SpecificSpecie.Nebula)
+		if (specificSpecie == SpecificSpecie.Nebula)
 			AchievementsForGC.instance.reportLocalAchive (AchievementID.Nebula);
 
-		else if (ss == SpecificSpecie.Jellyfish)
+		else if (specificSpecie == SpecificSpecie.Jellyfish)
 			AchievementsForGC.instance.reportLocalAchive (AchievementID.JellyFish);
 
-		else if (ss == SpecificSpecie.GlowingSquid)
+		else if (specificSpecie == SpecificSpecie.GlowingSquid)
 			AchievementsForGC.instance.reportLocalAchive (AchievementID.GlowingSquid);
 
-		else if (ss == SpecificSpecie.GlassSquid)
+		else if (specificSpecie == SpecificSpecie.GlassSquid)
 			AchievementsForGC.instance.reportLocalAchive (AchievementID.GlassSquid);
 
-		else if (ss == SpecificSpecie.Skeleton)
+		else if (specificSpecie == SpecificSpecie.Skeleton)
 			AchievementsForGC.instance.reportLocalAchive (AchievementID.Skeleton);
 
-		else if (ss == SpecificSpecie.Trucheon)
+		else if (specificSpecie == SpecificSpecie.Trucheon)
 			AchievementsForGC.instance.reportLocalAchive (AchievementID.Trucheon);
 
-		else if (ss == SpecificSpecie.Phantom)
+		else if (specificSpecie == SpecificSpecie.Phantom)
 			AchievementsForGC.instance.reportLocalAchive (AchievementID.Phantom);
 
-		else if (ss == SpecificSpecie.Anemone)
+		else if (specificSpecie == SpecificSpecie.Anemone)
 			AchievementsForGC.instance.reportLocalAchive (AchievementID.Anemone);
 
-		else if (ss == SpecificSpecie.Malaria)
+		else if (specificSpecie == SpecificSpecie.Malaria)
 			AchievementsForGC.instance.reportLocalAchive (AchievementID.Malaria);
 
-		else if (ss == SpecificSpecie.Fish)
+		else if (specificSpecie == SpecificSpecie.Fish)
 			AchievementsForGC.instance.reportLocalAchive (AchievementID.Fish);
 
-		else if (ss == SpecificSpecie.Bloodbelly)
+		else if (specificSpecie == SpecificSpecie.Bloodbelly)
 			AchievementsForGC.instance.reportLocalAchive (AchievementID.Bloodbelly);
 	}
 	

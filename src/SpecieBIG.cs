@@ -25,16 +25,16 @@ public class SpecieBIG : Specie {
 			if(o != null)
 			{
 				elementsLeft++;
-				Specie so = o.GetComponent<Specie>();
-				if(so==null)
+				Specie elementSpecie = o.GetComponent<Specie>();
+				if(elementSpecie==null)
 				{
-					so = o.GetComponentInChildren<Specie>();
+					elementSpecie = o.GetComponentInChildren<Specie>();
 				}
 				
-				if(so!=null)
+				if(elementSpecie!=null)
 				{
 					// Links each element back so player kills on elements reach MarkPlayerKill.
-					so.parentSpecie = this;
+					elementSpecie.parentSpecie = this;
 				}
 			}
 		}
@@ -71,10 +71,10 @@ public class SpecieBIG : Specie {
 	{
 		base.Update();
 		
-		int ce = CountElements();
-		if(ce != elementsLeft)
+		int elementCount = CountElements();
+		if(elementCount != elementsLeft)
 		{
-			elementsLeft = ce;
+			elementsLeft = elementCount;
 			if(smokeFarter != null)
 			{
 				// fart when:

@@ -15,7 +15,7 @@ public class SpecieSmall : Specie {
 		Kill(true);
 	}
 	
-	public override void Kill(bool b)
+	public override void Kill(bool byPlayer)
 	{
 		// herd ai specie bahaviour
 		if(hm)
@@ -24,6 +24,6 @@ public class SpecieSmall : Specie {
 		}
 		
 		// original behaviour
-		base.Kill(b);
+		base.Kill(byPlayer);
 	}
 }
