@@ -24,11 +24,11 @@ public class Dict : MonoBehaviour {
 		string[] lines = asset.text.Split('\n');
 		for (int i = 0; i < lines.Length; i++)
 		{
-			string str = lines[i];
+			string line = lines[i];
 			// Lines of two characters or fewer after trimming are treated as blank.
-			if (str.Trim().Length > 2)
+			if (line.Trim().Length > 2)
 			{
-				string[] split = str.Split(new char[] {'>'}, 2);
+				string[] split = line.Split(new char[] {'>'}, 2);
 				string key = split[0].Trim();
 				string value = split[1].Trim();
 				
@@ -39,11 +39,11 @@ public class Dict : MonoBehaviour {
 					i++;
 					if(i < lines.Length)
 					{
-						string tmp = lines[i].Trim();
-						value += '\n' + tmp;
-						if(tmp.Length > 0)
+						string nextLine = lines[i].Trim();
+						value += '\n' + nextLine;
+						if(nextLine.Length > 0)
 						{
-							openQuotes = !(tmp[tmp.Length-1]=='\"');
+							openQuotes = !(nextLine[nextLine.Length-1]=='\"');
 						}
 						else
 						{

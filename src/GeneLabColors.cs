@@ -16,17 +16,17 @@ public class GeneLabColors : MonoBehaviour
 	void Start()
 	{
 		var saver = Saver.Instance;
-		var text = saver.GetGene();
+		var gene = saver.GetGene();
 		int r=0;
 		int b=0;
 		int g=0;
 	   
 		renderers =  GetComponentsInChildren<MeshRenderer>();
 		// At most 100 letters are shown, giving 20 big balls.
-		var l = text.Length>100? 100 : text.Length;
-		for(var i =0;i<l;i++) 
+		var shownCount = gene.Length>100? 100 : gene.Length;
+		for(var i =0;i<shownCount;i++) 
 		{
-			switch(text[i])
+			switch(gene[i])
 			{
 			case 'r':
 				renderers[i].material.SetColor("_Color", red);

@@ -11,14 +11,14 @@ public class HUDObjectPositionLeft : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Every value is truncated to whole pixels after scaling.
-		Rect tmp = (GetComponent(typeof(GUITexture)) as GUITexture).pixelInset;
+		Rect inset = (GetComponent(typeof(GUITexture)) as GUITexture).pixelInset;
 		float coeff =  Screen.height/768.0f;
-		tmp.y = (int)((GetComponent(typeof(GUITexture)) as GUITexture).pixelInset.y*coeff);
-		tmp.height = (int)((GetComponent(typeof(GUITexture)) as GUITexture).pixelInset.height*coeff);
-		tmp.x = (int)((GetComponent(typeof(GUITexture)) as GUITexture).pixelInset.x*coeff);
-		tmp.width = (int)((GetComponent(typeof(GUITexture)) as GUITexture).pixelInset.width*coeff);
+		inset.y = (int)((GetComponent(typeof(GUITexture)) as GUITexture).pixelInset.y*coeff);
+		inset.height = (int)((GetComponent(typeof(GUITexture)) as GUITexture).pixelInset.height*coeff);
+		inset.x = (int)((GetComponent(typeof(GUITexture)) as GUITexture).pixelInset.x*coeff);
+		inset.width = (int)((GetComponent(typeof(GUITexture)) as GUITexture).pixelInset.width*coeff);
 			
-		(GetComponent(typeof(GUITexture)) as GUITexture).pixelInset = tmp;
+		(GetComponent(typeof(GUITexture)) as GUITexture).pixelInset = inset;
 	}
 	
 	// Update is called once per frame

@@ -85,10 +85,10 @@ public class HexagonButton : MonoBehaviour
 			biggerHex.gameObject.SetActiveRecursively(false);
 		head = Head.instance;
 		
-		GameObject obj = GameObject.Find("HintText");
-		if(obj != null)
+		GameObject hintTextObject = GameObject.Find("HintText");
+		if(hintTextObject != null)
 		{
-			hintText = obj.GetComponent<HintTextSlotMenu>();
+			hintText = hintTextObject.GetComponent<HintTextSlotMenu>();
 		}
 		
 	}
@@ -131,12 +131,12 @@ public class HexagonButton : MonoBehaviour
 				// nears its target, so alpha ending at 1 is what usually stops it.
 				if(biggerHex.localScale!=Vector3.one*targetLevelScale||color.a<1)
 				{
-					Vector3 vec = Vector3.Lerp(biggerHex.localScale,Vector3.one*targetLevelScale,(Time.deltaTime*7));
-					biggerHex.localScale = vec;
+					Vector3 hexScale = Vector3.Lerp(biggerHex.localScale,Vector3.one*targetLevelScale,(Time.deltaTime*7));
+					biggerHex.localScale = hexScale;
 					
-					Vector3 pos = Vector3.Lerp(miniHexRoots[0].transform.localScale, new Vector3(0.4f, 0.4f, 0.4f), (Time.deltaTime*4));
+					Vector3 miniScale = Vector3.Lerp(miniHexRoots[0].transform.localScale, new Vector3(0.4f, 0.4f, 0.4f), (Time.deltaTime*4));
 					foreach(GameObject miniRoot in miniHexRoots)
-						miniRoot.transform.localScale = pos;
+						miniRoot.transform.localScale = miniScale;
 					// Alpha is twice the scale, so with targetLevelScale 0.5 it reaches 1 as the
 					// hex reaches full size (0.5 * 2 = 1).
 					color.a = biggerHex.localScale.x*2;
@@ -188,12 +188,12 @@ public class HexagonButton : MonoBehaviour
 				{
 	
 			
-					Vector3 vec = Vector3.Lerp(biggerHex.localScale, Vector3.zero,(Time.deltaTime*7));
-					biggerHex.localScale = vec;
+					Vector3 hexScale = Vector3.Lerp(biggerHex.localScale, Vector3.zero,(Time.deltaTime*7));
+					biggerHex.localScale = hexScale;
 					
-					Vector3 pos = Vector3.Lerp(miniHexRoots[0].transform.localScale, Vector3.one, (Time.deltaTime*4));
+					Vector3 miniScale = Vector3.Lerp(miniHexRoots[0].transform.localScale, Vector3.one, (Time.deltaTime*4));
 					foreach(GameObject miniRoot in miniHexRoots)
-						miniRoot.transform.localScale = pos;
+						miniRoot.transform.localScale = miniScale;
 
 					// Alpha follows the scale one-to-one while shrinking, unlike the factor of 2
 					// used while growing.
@@ -363,10 +363,10 @@ public class HexagonButton : MonoBehaviour
 				SetTexture(_colorPickerForGlow.normalLevelTexture);
 			}
 			
-			GameObject obj = GameObject.Find(name+"-sel");
-			if(obj)
+			GameObject selSibling = GameObject.Find(name+"-sel");
+			if(selSibling)
 			{
-				obj.GetComponent<Renderer>().enabled = true;
+				selSibling.GetComponent<Renderer>().enabled = true;
 			}
 		}
 		else if(CanIPlay())
@@ -383,10 +383,10 @@ public class HexagonButton : MonoBehaviour
 			}
 			
 			
-			GameObject obj = GameObject.Find(name+"-sel");
-			if(obj)
+			GameObject selSibling = GameObject.Find(name+"-sel");
+			if(selSibling)
 			{
-				obj.GetComponent<Renderer>().enabled = true;
+				selSibling.GetComponent<Renderer>().enabled = true;
 			}
 		}
 		else

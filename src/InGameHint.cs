@@ -64,7 +64,7 @@ public class InGameHint : MonoBehaviour {
 		// Wait one second before fading in.
 		yield return new WaitForSeconds(1.0f);
 	
-		float val = 0f;
+		float alpha = 0f;
 		
 		float elapsed = 0f;
 		bool fading = true;
@@ -82,10 +82,10 @@ public class InGameHint : MonoBehaviour {
 				fading = false;
 			}
 			
-			val = Mathf.Lerp(0,1,elapsed);
+			alpha = Mathf.Lerp(0,1,elapsed);
 			// The background peaks at half the text's opacity.
-			hintClr.a = val*0.5f;
-			textClr.a = val;
+			hintClr.a = alpha*0.5f;
+			textClr.a = alpha;
 			inGameHintBG.color = hintClr;
 			text.material.color = textClr;
 			
@@ -94,7 +94,7 @@ public class InGameHint : MonoBehaviour {
 		// Fully shown for five seconds before fading out.
 		yield return new WaitForSeconds(5.0f);
 		
-		val = 0f;
+		alpha = 0f;
 		
 		elapsed = 0f;
 		fading = true;
@@ -111,9 +111,9 @@ public class InGameHint : MonoBehaviour {
 				fading = false;
 			}
 			
-			val = Mathf.Lerp(1,0,elapsed);
-			hintClr.a = val*0.5f;
-			textClr.a = val;
+			alpha = Mathf.Lerp(1,0,elapsed);
+			hintClr.a = alpha*0.5f;
+			textClr.a = alpha;
 			inGameHintBG.color = hintClr;
 			text.material.color = textClr;
 			

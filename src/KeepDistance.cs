@@ -10,9 +10,9 @@ public class KeepDistance : MonoBehaviour
     /// </summary>
     public void LateUpdate()
     {
-        Vector3 v = target.position - transform.position;
-        v.Normalize();
-        v *= distance;
-        transform.position = target.position - v;
+        Vector3 offset = target.position - transform.position;
+        offset.Normalize();
+        offset *= distance;
+        transform.position = target.position - offset;
     }
 }

@@ -8,9 +8,9 @@ using UnityEngine;
 public class PosTextInMiddle : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
-		Vector2 tmp = (GetComponent(typeof(GUIText)) as GUIText).pixelOffset;
-		tmp.x = Screen.width / 2;
-		tmp.y = Screen.height / 2;
-		(GetComponent(typeof(GUIText)) as GUIText).pixelOffset = tmp;
+		Vector2 offset = (GetComponent(typeof(GUIText)) as GUIText).pixelOffset;
+		offset.x = Screen.width / 2;
+		offset.y = Screen.height / 2;
+		(GetComponent(typeof(GUIText)) as GUIText).pixelOffset = offset;
 	}
 }

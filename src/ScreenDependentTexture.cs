@@ -13,12 +13,12 @@ public class ScreenDependentTexture : MonoBehaviour {
 	public bool isHelpButton;
 	public bool isItunesButton;
 
-	private GUITexture textField;
+	private GUITexture texture;
 	private bool rectExecuted;
 	private Rect basicRect;
 	void Awake () {
-		textField = gameObject.GetComponent<GUITexture>();
-		basicRect = textField.pixelInset;
+		texture = gameObject.GetComponent<GUITexture>();
+		basicRect = texture.pixelInset;
 		ExecuteRectMod();
 	}
 	
@@ -37,8 +37,8 @@ public class ScreenDependentTexture : MonoBehaviour {
 		if (textureSizeMultiplier.x != 1f || textureSizeMultiplier.y != 1f || realtime)
 		{
 			Rect rect = new Rect();
-			rect.x = textField.pixelInset.x;
-			rect.y = textField.pixelInset.y;
+			rect.x = texture.pixelInset.x;
+			rect.y = texture.pixelInset.y;
 			rect.width = basicRect.width * textureSizeMultiplier.x;
 			rect.height = basicRect.height * textureSizeMultiplier.y;
 			// Help backgrounds scale with the screen as well. At 1000x800, the width is multiplied
@@ -47,7 +47,7 @@ public class ScreenDependentTexture : MonoBehaviour {
 				rect.width = rect.width * (Screen.width * 0.001f);
 				rect.height = rect.height * (Screen.height * 0.0015f);
 			}
-			textField.pixelInset = rect;
+			texture.pixelInset = rect;
 		}
 		if(DontDestroyCamera.Instance != null) {
 			DontDestroyCamera.Instance.Check();
@@ -58,37 +58,37 @@ public class ScreenDependentTexture : MonoBehaviour {
 		float screenX = 0;
 		
 		Rect newRect = new Rect();
-		newRect.width = textField.pixelInset.width;
-		newRect.height = textField.pixelInset.height;
+		newRect.width = texture.pixelInset.width;
+		newRect.height = texture.pixelInset.height;
 		// iTunes buttons keep their position. Only the size is applied, in the else branch below.
 		if(!isItunesButton) {
 			switch (_textureAligment) {
 				case TextureAligment.upperLeft:
 					newRect.x = screenX;
-					newRect.y = screenHeight - textField.pixelInset.height;
+					newRect.y = screenHeight - texture.pixelInset.height;
 					break;
 				case TextureAligment.upperRight:
-					newRect.x = screenX + screenWidth - textField.pixelInset.width;
-					newRect.y = screenHeight - textField.pixelInset.height;
+					newRect.x = screenX + screenWidth - texture.pixelInset.width;
+					newRect.y = screenHeight - texture.pixelInset.height;
 					break;
 				
 				case TextureAligment.upperCenter:
-					newRect.x = screenX + screenWidth * 0.5f - textField.pixelInset.width * 0.5f;
-					newRect.y = screenHeight - textField.pixelInset.height;
+					newRect.x = screenX + screenWidth * 0.5f - texture.pixelInset.width * 0.5f;
+					newRect.y = screenHeight - texture.pixelInset.height;
 					break;
 				
 				case TextureAligment.middleLeft:
 					newRect.x = screenX;
-					newRect.y = screenHeight * 0.5f - textField.pixelInset.height * 0.5f;
+					newRect.y = screenHeight * 0.5f - texture.pixelInset.height * 0.5f;
 					break;
 				case TextureAligment.middleRight:
-					newRect.x = screenX + screenWidth - textField.pixelInset.width;
-					newRect.y = screenHeight * 0.5f - textField.pixelInset.height * 0.5f;
+					newRect.x = screenX + screenWidth - texture.pixelInset.width;
+					newRect.y = screenHeight * 0.5f - texture.pixelInset.height * 0.5f;
 					break;
 				
 				case TextureAligment.middleCenter:
-					newRect.x = screenX + screenWidth * 0.5f - textField.pixelInset.width * 0.5f;
-					newRect.y = screenHeight * 0.5f - textField.pixelInset.height * 0.5f;
+					newRect.x = screenX + screenWidth * 0.5f - texture.pixelInset.width * 0.5f;
+					newRect.y = screenHeight * 0.5f - texture.pixelInset.height * 0.5f;
 					break;
 				
 				case TextureAligment.lowerLeft:
@@ -97,14 +97,14 @@ public class ScreenDependentTexture : MonoBehaviour {
 					break;
 				case TextureAligment.lowerRight:
 					newRect.y = 0f;
-					newRect.x = screenX + screenWidth - textField.pixelInset.width;
+					newRect.x = screenX + screenWidth - texture.pixelInset.width;
 					break;
 				
 				case TextureAligment.lowerCenter:
 					newRect.y = 0f;
 					// Centred on the full Screen.width, not on screenX plus screenWidth like the
 					// other alignments.
-					newRect.x = (Screen.width * 0.5f) - (textField.pixelInset.width * 0.5f);
+					newRect.x = (Screen.width * 0.5f) - (texture.pixelInset.width * 0.5f);
 					break;
 			}
 		}
@@ -120,13 +120,13 @@ public class ScreenDependentTexture : MonoBehaviour {
 			}
 		}
 		if(!isItunesButton) {
-			textField.pixelInset = newRect;
+			texture.pixelInset = newRect;
 		}
 		else {
-			Rect rect = textField.pixelInset;
+			Rect rect = texture.pixelInset;
 			rect.width = newRect.width;
 			rect.height = newRect.height;
-			textField.pixelInset = rect;
+			texture.pixelInset = rect;
 		}
 		
 		rectExecuted = true;

@@ -7,12 +7,12 @@ public class ScreenDependentWorldPointToGUIText : MonoBehaviour {
 	public Transform positionToCast;
 
 	void Awake () {
-		var rect = GetComponent<GUIText>().pixelOffset;
-		var posWorld = (Vector2)Camera.main.WorldToScreenPoint(positionToCast.position);
+		var offset = GetComponent<GUIText>().pixelOffset;
+		var screenPos = (Vector2)Camera.main.WorldToScreenPoint(positionToCast.position);
 		
-		rect.x = posWorld.x + Saver.guiTransform.x;
-		rect.y = posWorld.y;
-		GetComponent<GUIText>().pixelOffset = rect;
+		offset.x = screenPos.x + Saver.guiTransform.x;
+		offset.y = screenPos.y;
+		GetComponent<GUIText>().pixelOffset = offset;
 	}
 	
 }

@@ -76,7 +76,7 @@ public class ScrollBar : HUDObject
 public class ScrollWindow : MonoBehaviour
 {
 	GUITexture[] children;
-	GUIText[] children2;
+	GUIText[] textChildren;
 	int currentShift;
 	
 	public int maxShift = 100; // pixels
@@ -84,7 +84,7 @@ public class ScrollWindow : MonoBehaviour
 	// Use this for initialization
 	void Start (){
 		children = GetComponentsInChildren<GUITexture>();
-		children2 = GetComponentsInChildren<GUIText>();
+		textChildren = GetComponentsInChildren<GUIText>();
 		
 		currentShift = 0;
 	}
@@ -96,7 +96,7 @@ public class ScrollWindow : MonoBehaviour
 			c.pixelInset = p;
 		}
 
-		foreach(GUIText c in children2) {
+		foreach(GUIText c in textChildren) {
 			Vector2 p = c.pixelOffset;
 			p.y += y;
 			c.pixelOffset = p;

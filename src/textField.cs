@@ -33,7 +33,7 @@ public class TextField:MonoBehaviour
 	/// </summary>
 	char blinkChar;
 	float waitT;
-	int lastInt;
+	int lastButton;
 	
 	int cursor_pos;
 	public int GetCurrentPos { get {return cursor_pos;}}
@@ -117,13 +117,13 @@ public class TextField:MonoBehaviour
 	
 	#region Gamepad
 	/// <summary>
-	/// Steps the code by val, wrapping over 0..200, until it reaches A-Z, a-z or space.
+	/// Steps the code by step, wrapping over 0..200, until it reaches A-Z, a-z or space.
 	/// </summary>
-	char GetNextLetter(int val)
+	char GetNextLetter(int step)
 	{
 		do
 		{
-			character+=val;
+			character+=step;
 			if(character>200)character = 0;
 			if(character<0)character= 200;
 		}
@@ -136,12 +136,12 @@ public class TextField:MonoBehaviour
 	/// Repeating the same input raises waitT by 0.05 up to about 0.95, shortening the repeat delay
 	/// from 0.3 s towards 0.05 s; a new input restarts it at 0.3 s.
 	/// </summary>
-	void IsLastButton(int b)
+	void IsLastButton(int button)
 	{
-		if(b!=lastInt)
+		if(button!=lastButton)
 		{
 			waitT = 0.7f;
-			lastInt = b;
+			lastButton = button;
 		}
 		else
 		{
