@@ -214,8 +214,8 @@ public partial class GamePadButtonsList : MonoBehaviour
 				instance = this;
 		}
 		
-		// In mode 2 the stick is sent every frame, and AnalogMoved applies the dead zone.
-		if(AnalogMoved())
+		// In mode 2 the stick is sent every frame, and the receiver's AnalogMoved applies the dead zone.
+		if(IsPadMode())
 		{
 			buttons[bIdx].SendMessage("AnalogPad",new Vector2(Input.GetAxis("PadHorizontal"),Input.GetAxis("PadVertical")));
 		}
@@ -243,9 +243,9 @@ public partial class GamePadButtonsList : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Despite its name, this only checks for mode 2.
+	/// True in control mode 2, the pad.
 	/// </summary>
-	public static bool AnalogMoved()
+	public static bool IsPadMode()
 	{
 		if(Saver.Instance.accelerometer == 2)
 			return true;
