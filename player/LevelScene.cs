@@ -6,7 +6,7 @@ public static partial class Scenes
 	static readonly string[] Colours = { "Red", "Green", "Blue" };
 	static GameObject dieFX;
 
-	// Creatures richer than the plain ones are added here (issue 6).
+	// Creatures richer than the plain ones are added here (Creatures.cs).
 	static partial void AddCreatures(GameObject root);
 
 	static partial void RegisterLevels()
